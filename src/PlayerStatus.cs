@@ -59,8 +59,8 @@ public static class PlayerStatus
     {
         get
         {
-            // Pads the value to three characters, so 5 becomes "  5".
-            return string.Format("{0,3}", HP);
+            // Pads the damage to three characters, so 2 becomes "  2".
+            return string.Format("{0,3}", Damage);
         }
     }
     public static string CountString

@@ -198,6 +198,33 @@ public static class SecretPass
         }
     }
 
+    /// <summary>
+    /// First entry to the secrets panel: runs the whole-table checks, then reads Text once from
+    /// Resources/secret/SecretText, one line per page, slot and state (Get, then Hint).
+    /// </summary>
+    public static void SecretChackRoad()
+    {
+        All_Wored_Chack();
+        ALL_Hint();
+        ALLENDShow();
+        ALLCollect();
+
+        if (!SecretText_ReadOne)
+        {
+            SecretText_ReadOne = true;
+            string[] T = (Resources.Load("secret/SecretText") as TextAsset).text.Split('\n');
+            int n = 0;
+            for (int Page = 0; Page < SecretData_Page; Page++)
+            {
+                for (int Num = 0; Num < SecretData_Num; Num++)
+                {
+                    Text[Page, Num, SecretData_Get] = T[n++];
+                    Text[Page, Num, SecretData_Hint] = T[n++];
+                }
+            }
+        }
+    }
+
     #region SecretData復元
     /// <summary>
     /// Missing keys default to SecretData_NULL, so a fresh save starts fully locked.

@@ -156,6 +156,9 @@ public class SoundManager : MonoBehaviour {
 			}	
 		}
 	}
+	public void PlaySE(WallSE index){
+		PlaySE((int)index);
+	}
 	/// <summary>
 	/// 鳴り響いているSEを全て停止
 	/// </summary>
@@ -419,6 +422,10 @@ public class SoundManager : MonoBehaviour {
 		
 		}
     }
+
+	public void PlayVoice(WallSE index){
+		PlayVoice((int)index);
+	}
 
 	/// <summary>
 	/// The clip goes to the first of the five voice sources that is idle. When all five are busy,

@@ -10,7 +10,7 @@ public class Time_Do
 
     private bool run = true;
 
-    public void Init(float _Del, bool first)
+    public void Init(float _Del, bool first = false)
     {
         Del = _Del;
 
@@ -41,7 +41,7 @@ public class Time_Do
     /// <param name="zero">あまり出してもリセットするかどうか</param>
     /// <param name="AnyTimeDo">止まった時も走らせるかどうか</param>
     /// <returns></returns>
-    public bool Count(bool zero, bool AnyTimeDo)
+    public bool Count(bool zero = false, bool AnyTimeDo = false)
     {
         if (run)
         {

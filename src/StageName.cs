@@ -1,0 +1,7 @@
+/// <summary>
+/// World count.
+/// </summary>
+public enum StageName
+{
+	MAX = 8,
+}

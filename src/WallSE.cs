@@ -1,0 +1,17 @@
+/// <summary>
+/// Sound numbers for SoundManager.PlaySE (named members, SE_2D_ID values) and PlayVoice (cast
+/// from ActCallNumber values: 1 comp, 2 empty, 5 shot, 6 stop).
+/// </summary>
+public enum WallSE
+{
+	// Energy ran out.
+	zansuu = SoundManager.SE_2D_ID.energyempty,
+	// The ball takes damage.
+	ketteisei = SoundManager.SE_2D_ID.player_damage,
+	// The ball lands.
+	set4 = SoundManager.SE_2D_ID.GroundEffect,
+	// The weapon is changed.
+	pi = SoundManager.SE_2D_ID.soubi,
+	// A release with no stroke.
+	odetira = SoundManager.SE_2D_ID.playerstop,
+}
