@@ -34,7 +34,7 @@ public static class GameScenes
 		MainCamera(player);
 		Falling();
 
-		Line("GameoverLine", new Vector3(0, -10, 0)).AddComponent<GameoverLine>();
+		Look(Scenes.Obj("GameoverLine", null, new Vector3(0, -10, 0))).AddComponent<GameoverLine>();
 
 		if (stage == 0)
 		{
@@ -52,7 +52,7 @@ public static class GameScenes
 
 	/// <summary>
 	/// Every part ID that the game scene's scripts show, hit, move or cut; returns the camera-mode
-	/// panel (the zoom bar, waiting 117 below its place until the panel slides up).
+	/// panel with the zoom bar.
 	/// </summary>
 	static GameObject Parts()
 	{
@@ -88,10 +88,12 @@ public static class GameScenes
 			Scenes.Part(i, hud, 700, 180, 240, 160, 1, false);
 		}
 
-		// Camera mode: the zoom track (hit area) and its icon, on a panel that slides up by 117.
+		// Camera mode: the zoom track (hit area) and its icon at the top, on a panel that waits
+		// 117 higher, above the screen, and slides down into place in camera mode.
 		GameObject panel = Scenes.Obj("CameraMode", null, Vector3.zero);
-		In(panel, Scenes.Part(G.ZoomPanda_Hit, hud, 340, 620 - Game_Main.CameraModeMOVE_POINT, 600, 60));
-		In(panel, Scenes.Part(G.ZoomPanda, hud, 320, 610 - Game_Main.CameraModeMOVE_POINT, 40, 80, 1, false));
+		In(panel, Scenes.Part(G.ZoomPanda_Hit, hud, 340, 30, 600, 60));
+		In(panel, Scenes.Part(G.ZoomPanda, hud, 320, 20, 40, 80, 1, false));
+		panel.transform.position = new Vector3(0, Game_Main.CameraModeMOVE_POINT, 0);
 
 		// Pause: title, and the buttons with their hit areas. On a map only Title and Return show,
 		// moved up by 280 into the places of Stage Select and Retry.
@@ -135,9 +137,9 @@ public static class GameScenes
 		Scenes.Part(G.TextBarGround_Up, talk, 0, 0, 1280, 290, 1, false);
 		Scenes.Part(G.TextBarGround_Buttom, talk, 0, 640, 1280, 80, 1, false);
 		Scenes.Part(G.TextBarGround_waku, talk, 30, 10, 1220, 260, 1, false);
-		Scenes.Part(G.TextBar, talk, 40, 20, 1200, 240, 1, false);
-		Scenes.Part(G.TextBar_END_OP, talk, 40, -20, 1200, 200, 1, false);
-		Scenes.Part(G.TextBarWriteText, talk, 80, 30, 1120, 60, 1, false);
+		Scenes.Part(G.TextBar, talk, 40, 0, 1200, 250, 1, false);
+		Scenes.Part(G.TextBar_END_OP, talk, 40, -30, 1200, 200, 1, false);
+		Scenes.Part(G.TextBarWriteText, talk, 80, 10, 1120, 60, 1, false);
 		Scenes.Part(G.TextBarP1, talk, 300, 260, 60, 40, 1, false);
 		Scenes.Part(G.TextBarP2, talk, 900, 260, 60, 40, 1, false);
 		Scenes.Part(G.TextBarCheckP1, talk, 1180, 210, 40, 40, 1, false);
@@ -261,7 +263,7 @@ public static class GameScenes
 
 	/// <summary>
 	/// Stars "Star1".. (as many as the stage's star table asks, each under a holder that its pickup
-	/// destroys), "Goal" past them, and a weapon pickup "Weapon"; on a boss stage "Boss" walking the
+	/// destroys), "Goal" past them, a weapon pickup "Weapon", on 1_1 the tutorial zone "Talk1"; on a boss stage "Boss" walking the
 	/// markers "0".."3", and the goal tagged "GoalStar" for the boss to reach.
 	/// </summary>
 	static void Stage(int world, int stage)
@@ -286,6 +288,13 @@ public static class GameScenes
 		WeaponObject weapon = Body("Weapon", null, new Vector3(-10, 1, 0), true).AddComponent<WeaponObject>();
 		weapon.number = 2;
 		weapon.Effect = Prefab("WeaponEffect", true);
+
+		if (world == 1 && stage == 1)
+		{
+			CommnicationObject talk = Body("Talk1", null, new Vector3(-20, 1, 0), true).AddComponent<CommnicationObject>();
+			talk.TextName = "tutorial_01";
+			talk.textnumber = 1;
+		}
 
 		if (stage == 7)
 		{
@@ -384,14 +393,6 @@ public static class GameScenes
 		GameObject obj = Look(Scenes.Obj(name, tag, pos));
 		obj.AddComponent<Collider>().isTrigger = trigger;
 		return obj;
-	}
-
-	/// <summary>
-	/// A hidden marker with a renderer (its script switches the renderer off at start).
-	/// </summary>
-	static GameObject Line(string name, Vector3 pos)
-	{
-		return Look(Scenes.Obj(name, null, pos));
 	}
 
 	static GameObject Look(GameObject obj)

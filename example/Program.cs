@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: builds "Title" and reads commands from standard input, one a line, until end of
-/// input, quit, or the game quits.
+/// input, quit, or the game quits (PlayerPrefs file: env UNITY_PREFS_FILE, else playerprefs.txt).
 /// </summary>
 public static class Program
 {
@@ -18,5 +18,7 @@ public static class Program
 				break;
 			}
 		}
+		// Closing the program is the player quitting: OnApplicationQuit runs and the prefs are saved.
+		Application.Quit();
 	}
 }

@@ -138,12 +138,12 @@ public static class Scenes
 		In(result, Part(TitleMain.GDTID.World, tex, 100, 150, 160, 50));
 		In(result, Part(TitleMain.GDTID.WorldName, tex, 280, 150, 400, 50, 7));
 		In(result, Part(TitleMain.GDTID.Table, tex, 80, 210, 1120, 440));
-		// Rows are 65 apart from these (TitleMain draws 7 rows under each).
-		In(result, Part(TitleMain.GDTID.LineText, tex, 100, 215, 420, 55));
-		In(result, Part(TitleMain.GDTID.LinePlayCount, tex, 540, 215, 120, 55));
-		In(result, Part(TitleMain.GDTID.LineClearCount, tex, 680, 215, 120, 55));
-		In(result, Part(TitleMain.GDTID.LineScore, tex, 820, 215, 120, 55));
-		In(result, Part(TitleMain.GDTID.LineTime, tex, 960, 215, 120, 55));
+		// Label anchors, not drawn: rows are 65 apart from these (TitleMain draws 7 rows from each).
+		In(result, Part(TitleMain.GDTID.LineText, tex, 100, 215, 420, 55, 1, false));
+		In(result, Part(TitleMain.GDTID.LinePlayCount, tex, 540, 215, 120, 55, 1, false));
+		In(result, Part(TitleMain.GDTID.LineClearCount, tex, 680, 215, 120, 55, 1, false));
+		In(result, Part(TitleMain.GDTID.LineScore, tex, 820, 215, 120, 55, 1, false));
+		In(result, Part(TitleMain.GDTID.LineTime, tex, 960, 215, 120, 55, 1, false));
 		for (int i = 0; i < 7; ++i)
 		{
 			In(result, Part(TitleMain.GDTID.Rank1 + i, tex, 1100, 215 + 65 * i, 55, 55, 6));

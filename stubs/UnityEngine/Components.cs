@@ -102,13 +102,18 @@ namespace UnityEngine
 		public float volume = 1;
 		public bool mute;
 		public bool loop;
-		public bool isPlaying { get; private set; }
+		bool playing;
+		int playFrame;
+		// The clips here are blank, with no length: a clip ends with the frame it started in,
+		// unless it loops.
+		public bool isPlaying { get { return playing && (loop || playFrame == Engine.FrameCount); } }
 		public void Play()
 		{
 			Host.Sounds.Add(clip == null ? "(none)" : clip.name);
-			isPlaying = true;
+			playing = true;
+			playFrame = Engine.FrameCount;
 		}
-		public void Stop() { isPlaying = false; }
+		public void Stop() { playing = false; }
 	}
 
 	// Legacy particle emitter: keeps its settings and counts what Emit asks for.

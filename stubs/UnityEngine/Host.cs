@@ -60,6 +60,7 @@ namespace UnityEngine
 		static string pendingLevel;
 		static double fixedAcc;
 		static int frameCount;
+		internal static int FrameCount { get { return frameCount; } }
 		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		// ---- the frame ----
