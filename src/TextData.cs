@@ -391,6 +391,7 @@ public class TextData
         else
         {
             showtext = AllText;
+            arraytext = showtext.Split(Linefeed, StringSplitOptions.None);
             TextCounter = AllText.Length;
             return false;
         }

@@ -85,7 +85,8 @@ public class ClassRulesTests
 		var now = new Vector3(10, 20, 30);
 		var add = new Vector3(1, 2, 3);
 		Assert.Equal(new Vector3(1, 22, 3), Velocity.Add(new PlugInVector3 { x = true, z = true }, add, now));
-		Assert.Equal(new Vector3(11, 2, 33), Velocity.Add(new PlugInVector3 { y = true }, add, now));
+		Assert.Equal(new Vector3(11, 2, 3), Velocity.Add(new PlugInVector3 { y = true, z = true }, add, now));
+		Assert.Equal(new Vector3(11, 22, 33), Velocity.Add(new PlugInVector3(), add, now));
 	}
 
 	[Fact]

@@ -114,10 +114,13 @@ public class SaveRulesTests
 		SecretPass.SecretChack();	// stage 7 not yet: none of clear, star, zero, god
 		Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { Medal[0, 4], Medal[0, 5], Medal[0, 6], Medal[0, 7] });
 		Assert.False(SecretPass.GetSecretMedaru);
-		w.state[7] = new SaveData.StageData { clearcount = 1, result = 100, getstar = StageSubData.GetStarData(1, 6) };
+		w.state[7] = new SaveData.StageData { clearcount = 1, result = 99, getstar = StageSubData.GetStarData(1, 6) };
+		SecretPass.SecretChack();	// clear and star; not zero (no EnZero) nor god (rank 1)
+		Assert.Equal(new[] { 0, 0, 2, 2 }, new[] { Medal[0, 4], Medal[0, 5], Medal[0, 6], Medal[0, 7] });
+		w.state[7].result = 100;
 		SaveData.EnZero[1, 6] = true;
 		SecretPass.SecretChack();
-		Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { Medal[0, 4], Medal[0, 5], Medal[0, 6], Medal[0, 7] });
+		Assert.Equal(new[] { 0, 0 }, new[] { Medal[0, 6], Medal[0, 7] });
 		Assert.True(SecretPass.GetSecretMedaru);
 		Assert.Equal(0, Prefs.GetInt("r0_6", 2));
 		Assert.Equal(2, Medal[0, 0]);
@@ -226,13 +229,14 @@ public class SaveRulesTests
 		FillSlot(2, 5);
 		SaveData.CopyData(0, 2);
 		Assert.Equal(3, SaveData.playdata[2].world[8].state[7].clearcount);
+		Host.Reset();	// what is in the file
+		Assert.Equal(new[] { 3, 3, 3, 3 }, Slot(2));
 		SaveData.DeleteData(0);
 		Assert.False(SaveData.playdata[0].DataMakeFlage);
 		SaveData.HighScore.world[1].state[7].clearcount = 1;
 		SaveData.DeleteData(3);
 		Assert.Equal(0, SaveData.HighScore.world[1].state[7].clearcount);
-		Host.Reset();	// what is in the file
-		Assert.Equal(new[] { 3, 3, 3, 3 }, Slot(2));
+		Host.Reset();
 		Assert.Equal(new[] { 0, 0, -1, -1 }, Slot(0));
 		Assert.Equal(1, Prefs.GetInt(SaveDataFileName.PlayerData_DataMakeFlage(2)));
 	}
@@ -323,6 +327,7 @@ public class SaveRulesTests
 		SceneManager.throughIn(2, 5);
 		Assert.Equal(5, SceneManager.NowNumber);
 		SceneManager.throughOut();
+		Assert.Equal(2, SceneManager.NowNumber);
 		SceneManager.Next();
 		FadeFront.Ins.Input(1f);
 		SceneManager.Search_Hit_Data(data);	// fade closed: no input

@@ -34,7 +34,7 @@ public class TitleJobsTests
 	{
 		Save save = new Save();
 		Assert.Equal("", save.Run("frames 120", quit, "frames 600", "screen"));
-		string time = Regex.Match(save.Run("prefs"), @"\nw = (\S+)").Groups[1].Value;
+		string time = Regex.Match(save.Run("prefs"), @"(?m)^w = (\S+)").Groups[1].Value;
 		Assert.InRange(float.Parse(time, CultureInfo.InvariantCulture), 1.9f, 2.1f);
 	}
 
