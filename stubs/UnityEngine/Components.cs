@@ -116,15 +116,14 @@ namespace UnityEngine
 		public void Stop() { playing = false; }
 	}
 
-	// Legacy particle emitter: keeps its settings and counts what Emit asks for.
+	// Legacy particle emitter: keeps its settings; nothing is drawn, so Emit has nothing to do.
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
 		public bool enabled = true;
 		public float minEmission, maxEmission, minSize, maxSize, minEnergy, maxEnergy;
 		public Vector3 rndVelocity;
-		public int particleCount { get; private set; }
-		public void Emit(int count) { particleCount += count; }
+		public void Emit(int count) { }
 	}
 
 	public class Camera : Behaviour

@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static void SetAxis(string axis, float value) { Input.nextAxes[axis] = value; }
 		public static void SetScreen(int w, int h) { Screen.width = w; Screen.height = h; }
 
-		public static List<GameObject> Objects { get { return Engine.objects.Where(o => !o.destroyed).ToList(); } }
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => !o.destroyed && o.name == name); }
 
 		public static void Frame() { Engine.Frame(); }

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public enum KeyCode { Escape = 27 }
 
-	public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
+	public enum CursorLockMode { None = 0, Confined = 2 }
 
 	public static class Cursor
 	{

@@ -47,13 +47,9 @@ namespace UnityEngine
 			string v = Get(key, "float");
 			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
 		}
-		public static string GetString(string key, string defaultValue = "") { return Get(key, "string") ?? defaultValue; }
 		public static void SetInt(string key, int value) { data[key] = new KeyValuePair<string, string>("int", value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { data[key] = new KeyValuePair<string, string>("float", value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { data[key] = new KeyValuePair<string, string>("string", value); }
-		public static bool HasKey(string key) { return data.ContainsKey(key); }
 		public static void DeleteKey(string key) { data.Remove(key); }
-		public static void DeleteAll() { data.Clear(); }
 		public static void Save()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -67,7 +63,7 @@ namespace UnityEngine
 	{
 		static string Dir
 		{
-			get { return Environment.GetEnvironmentVariable("UNITY_RESOURCES_DIR") ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
+			get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}
 
 		public static Object Load(string path)
