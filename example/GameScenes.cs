@@ -91,8 +91,8 @@ public static class GameScenes
 		// Camera mode: the zoom track (hit area) and its icon at the top, on a panel that waits
 		// 117 higher, above the screen, and slides down into place in camera mode.
 		GameObject panel = Scenes.Obj("CameraMode", null, Vector3.zero);
-		In(panel, Scenes.Part(G.ZoomPanda_Hit, hud, 340, 30, 600, 60));
-		In(panel, Scenes.Part(G.ZoomPanda, hud, 320, 20, 40, 80, 1, false));
+		Scenes.In(panel, Scenes.Part(G.ZoomPanda_Hit, hud, 340, 30, 600, 60));
+		Scenes.In(panel, Scenes.Part(G.ZoomPanda, hud, 320, 20, 40, 80, 1, false));
 		panel.transform.position = new Vector3(0, Game_Main.CameraModeMOVE_POINT, 0);
 
 		// Pause: title, and the buttons with their hit areas. On a map only Title and Return show,
@@ -196,11 +196,6 @@ public static class GameScenes
 	{
 		GDTSetting part = Scenes.Part(id, tex, 0, 0, 30, 45, 1, false);
 		part.directmove = new Vector2(x, y);
-	}
-
-	static void In(GameObject panel, GDTSetting part)
-	{
-		part.transform.parent = panel.transform;
 	}
 
 	//--ボール・カメラ--

@@ -320,7 +320,7 @@ public static class Scenes
 	/// <summary>
 	/// Keeps the part's place on screen while hanging it under a sliding panel.
 	/// </summary>
-	static void In(GameObject panel, GDTSetting part)
+	public static void In(GameObject panel, GDTSetting part)
 	{
 		part.transform.parent = panel.transform;
 	}
