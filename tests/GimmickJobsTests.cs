@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -122,5 +124,18 @@ public class GimmickJobsTests
 	public void Job35_helpers_time_out_end_the_run_or_show_the_frame_rate(string helper, string seen)
 	{
 		Assert.Contains(seen, Play(Stage, helper));
+	}
+
+	[Fact]
+	public void Job35_the_shadow_finds_a_floor_under_the_ball_landing_once_and_lifting_a_weapon_2_stroke()
+	{
+		string[] s = Play(Stage, "add PlugInBoard Up 0 -50 0 AddWay=0,5,0 wakka=Wakka;add PlugInBoard Down 0 -60 0 AddWay=0,-5,0 wakka=Wakka;frames 1;touch Player Up;frames 30;"
+			+ "add VectorMove Floor 0 0 0;frames 1;touch Player GroundEffect(Clone);screen;touch Player Down;frames 40;screen;touch Player GroundEffect(Clone)").Split("scene: ");
+		Assert.EndsWith("no object GroundEffect(Clone)\n", s[0]);
+		Assert.DoesNotContain("GroundEffect", s[1]);
+		Assert.Contains("sounds: (none) SE:GroundEffect\n", s[2]);
+		Assert.DoesNotContain("no object", s[2]);
+		string stroke = Play(Stage, "add VectorMove Floor 0 0 0;touch Player Weapon;frames 2;drag 400 300 800 400;screen");
+		Assert.True(float.Parse(Regex.Match(stroke, @"velocity \(\S+, (\S+),").Groups[1].Value, CultureInfo.InvariantCulture) > 0);
 	}
 }

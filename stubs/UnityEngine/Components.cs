@@ -2,12 +2,13 @@
 // Built-in components and assets: Rigidbody, Collider, Collision, Renderer, Material, Shader, AudioSource,
 // AudioClip, ParticleEmitter, Camera, Texture, Texture2D, TextAsset, Physics, RaycastHit.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
-	// No gravity, no collision world: the host moves bodies by velocity and reports contacts.
+	// No gravity and no collision response: the host moves bodies by velocity and reports contacts.
 	public class Rigidbody : Component
 	{
 		internal Vector3 force;
@@ -60,17 +61,92 @@ namespace UnityEngine
 		public Vector3 point { get; internal set; }
 	}
 
+	// Every active collider is a box, as Unity's default cube: centred on its object, the object's scale
+	// in size and turned with it. Every object is on layer 0.
 	public static class Physics
 	{
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			return SphereCast(origin, 0, direction, out hitInfo, distance, layerMask);
 		}
+
+		// The nearest box that the sphere (the ray, at radius 0) meets within distance; as in Unity, a
+		// box that already holds or overlaps the start is skipped.
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
+			bool found = false;
+			if ((layerMask & 1) == 0) return false;
+			foreach (GameObject go in Engine.objects) {
+				Collider box = go.GetComponent<Collider>();
+				if (box != null && !go.destroyed && go.activeInHierarchy && Sweep(box, origin, radius, direction.normalized, ref distance, ref hitInfo))
+					found = true;
+			}
+			return found;
+		}
+
+		// In the box's frame, the squared distance from the sphere's centre to the box is a sum of one
+		// square for each axis the centre is outside of: a quadratic in t between the times it crosses
+		// a face's plane. The first t where it comes down to radius² is where the sphere meets the box.
+		static bool Sweep(Collider box, Vector3 origin, float radius, Vector3 direction, ref float distance, ref RaycastHit hit)
+		{
+			Transform tr = box.transform;
+			Quaternion back = new Quaternion(-tr.rotation.x, -tr.rotation.y, -tr.rotation.z, tr.rotation.w);
+			float[] o = Axes(back * (origin - tr.position)), d = Axes(back * direction), h = Axes(tr.localScale * 0.5f);
+			List<float> times = new List<float> { 0, distance };
+			for (int i = 0; i < 3; i++) {
+				h[i] = Math.Abs(h[i]);
+				if (d[i] != 0) { times.Add((h[i] - o[i]) / d[i]); times.Add((-h[i] - o[i]) / d[i]); }
+			}
+			if (Gap(o, d, h, 0).magnitude <= radius) return false;
+			times.Sort();
+			for (int k = 0; k + 1 < times.Count; k++) {
+				float t0 = Math.Max(times[k], 0), t1 = Math.Min(times[k + 1], distance);
+				if (t0 >= t1) continue;
+				float A = 0, B = 0, C = -radius * radius, at = t0;
+				for (int i = 0; i < 3; i++) {
+					float p = o[i] + d[i] * (t0 + t1) / 2;
+					if (Math.Abs(p) > h[i]) {
+						float a = o[i] - Math.Sign(p) * h[i];
+						A += d[i] * d[i]; B += 2 * a * d[i]; C += a * a;
+					}
+				}
+				if ((A * t0 + B) * t0 + C > 0) {
+					float disc = B * B - 4 * A * C;
+					if (A == 0 || disc < 0) continue;
+					at = (-B - (float)Math.Sqrt(disc)) / (2 * A);
+					if (at < t0 || at > t1) continue;
+				}
+				Vector3 gap = Gap(o, d, h, at), point = new Vector3(o[0], o[1], o[2]) + new Vector3(d[0], d[1], d[2]) * at - gap;
+				hit = new RaycastHit { collider = box, point = tr.position + tr.rotation * point, normal = tr.rotation * (radius > 0 ? gap / gap.magnitude : Face(point, h)) };
+				distance = at;
+				return true;
+			}
 			return false;
+		}
+
+		static float[] Axes(Vector3 v) { return new[] { v.x, v.y, v.z }; }
+
+		// From the nearest point of the box to the centre at time t (zero inside the box).
+		static Vector3 Gap(float[] o, float[] d, float[] h, float t)
+		{
+			float[] g = new float[3];
+			for (int i = 0; i < 3; i++) {
+				float p = o[i] + d[i] * t;
+				g[i] = p - Mathf.Clamp(p, -h[i], h[i]);
+			}
+			return new Vector3(g[0], g[1], g[2]);
+		}
+
+		// The outward normal of the face that a point on the box lies on.
+		static Vector3 Face(Vector3 point, float[] h)
+		{
+			float[] p = Axes(point), n = new float[3];
+			int f = 0;
+			for (int i = 1; i < 3; i++)
+				if (Math.Abs(p[i]) - h[i] > Math.Abs(p[f]) - h[f]) f = i;
+			n[f] = p[f] < 0 ? -1 : 1;
+			return new Vector3(n[0], n[1], n[2]);
 		}
 	}
 
