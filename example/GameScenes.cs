@@ -62,10 +62,11 @@ public static class GameScenes
 		int clear = (int)GDTImageData.NameID.stageclear;
 		int talk = (int)GDTImageData.NameID.talkset;
 
-		// HUD: energy bar (cut from the top), its ground, weapon panel (7 weapons), camera button,
-		// HP icons, switch time bars (cut from the right) and their grounds.
-		Scenes.Part(G.DefaultBar, hud, 20, 200, 40, 300);
-		Scenes.Part(G.Bar, hud, 20, 200, 40, 300);
+		// HUD: energy bar (cut from the top) and its ground, centred on one rectangle, weapon panel
+		// (7 weapons), camera button, HP icons, switch time bars (cut from the right) and their
+		// grounds.
+		Centred(G.DefaultBar, hud, 20, 200, 40, 300);
+		Centred(G.Bar, hud, 20, 200, 40, 300);
 		Scenes.Part(G.Chibimira, chibi, 1100, 540, 160, 160);
 		Scenes.Part(G.Special, hud, 1140, 20, 120, 120, 7);
 		Scenes.Part(G.Cameramode, hud, 1140, 160, 120, 80);
@@ -182,6 +183,18 @@ public static class GameScenes
 	{
 		Scenes.Part(picture, tex, 490, y, 300, 100, 1, false);
 		Scenes.Part(hit, tex, 490, y, 300, 100, 1, false);
+	}
+
+	/// <summary>
+	/// A part anchored at its centre (GDTSetting.SenterSelectX/Y 0) on the rectangle x, y, w, h:
+	/// HeightBar moves the cut bar down by half the height it loses, which keeps the bottom edge
+	/// only for such a part.
+	/// </summary>
+	static void Centred(int id, int tex, float x, float y, float w, float h)
+	{
+		GDTSetting part = Scenes.Part(id, tex, x + w / 2, y + h / 2, w, h);
+		part.SenterSelectX = 0;
+		part.SenterSelectY = 0;
 	}
 
 	static void Layer(int depth)

@@ -227,8 +227,8 @@ public class ClassRulesTests
 		sound.PlaySE(WallSE.zansuu);
 		Assert.Equal(new[] { "SE:energyempty" }, Host.Sounds);
 		Host.Sounds.Clear();
-		sound.PlayVoice((WallSE)1);   // comp: the clips are not shipped, so a blank one plays
-		Assert.Equal(new[] { "(none)" }, Host.Sounds);
+		sound.PlayVoice((WallSE)1);   // comp: one of the comp voices
+		Assert.StartsWith("mr_act_comp_", Assert.Single(Host.Sounds));
 	}
 
 	[Fact]

@@ -93,7 +93,7 @@ public class PlayJobsTests
 	{
 		string[] s = Screens(Example.Run(At(Play, "touch Player Weapon", "frames 2", "drag 400 300 800 400", "screen",
 			"key c", "drag 400 300 800 400", "screen", "click 4", "drag 400 300 800 400", "screen")));
-		Assert.Contains(" SE:itemget (none) WeaponSE:2\n", s[1]);
+		Assert.Matches(" SE:itemget mr_act_get_\\d+ WeaponSE:2\n", s[1]);
 		Assert.Contains("sounds: SE:soubi WeaponSE:0\n", s[2]);
 		Assert.Contains("sounds: SE:soubi WeaponSE:2\n", s[3]);
 	}

@@ -101,8 +101,9 @@ public class ProgressJobsTests
 	public void Job22_the_world_7_boss_leads_to_the_ending_choice_and_back_to_the_title()
 	{
 		Save save = Prepared("d0g=1", "d0i=7", "d0p7w_op=1", "d0f7e1o=30");
-		string output = save.Run(Cat(Continue, Enter(7), Skip, Goal, Back, Skip, new[] { "screen", "click 1407" }, Skip, new[] { "screen", "click 1401" },
+		string output = save.Run(Cat(Continue, Enter(7), Skip, new[] { "screen" }, Goal, Back, Skip, new[] { "screen", "click 1407" }, Skip, new[] { "screen", "click 1401" },
 			Clicks(4), new[] { "screen" }, Clicks(36), new[] { "screen", "prefs" }));
+		Assert.Matches("^scene: 7_7\nstep: 1 NOMAL\nshown: [^\n]*\nhit: [^\n]*\n(label: [^\n]*\n)*sounds: [^\n]* SE:orihime_shutugen BGM:stage_lastboss ", output);
 		Assert.Matches(@"step: 21 Ending_Run\nshown: [^\n]* 1400 1407\nhit: 1400 1407\n(?s:.*)hit: 1401 1402\n(?s:.*)""\[ed_yuru_01\] 2-1""", output);
 		Assert.StartsWith("scene: Title\n", Example.Last(output));
 		Assert.Contains("\nu = 1\n", output);

@@ -25,6 +25,7 @@ public class TitleJobsTests
 		string screen = Example.Last(Example.Run("frames 60", "click 2", "frames 90", "screen"));
 		Assert.Contains("scene: Load\nstep: 1 Load_Run", screen);
 		Assert.Contains("hit: 1 2 3 4 5 6\n", screen);
+		Assert.Matches("\nsounds: \\w+_act_titlecall BGM:title ", screen);
 	}
 
 	[Theory]
