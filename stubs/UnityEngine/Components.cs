@@ -75,11 +75,12 @@ namespace UnityEngine
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
-			bool found = false;
 			if ((layerMask & 1) == 0) return false;
+			bool found = false;
+			direction = direction.normalized;
 			foreach (GameObject go in Engine.objects) {
 				Collider box = go.GetComponent<Collider>();
-				if (box != null && !go.destroyed && go.activeInHierarchy && Sweep(box, origin, radius, direction.normalized, ref distance, ref hitInfo))
+				if (box != null && !go.destroyed && go.activeInHierarchy && Sweep(box, origin, radius, direction, ref distance, ref hitInfo))
 					found = true;
 			}
 			return found;
