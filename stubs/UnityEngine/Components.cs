@@ -93,7 +93,8 @@ namespace UnityEngine
 		{
 			Transform tr = box.transform;
 			Quaternion back = new Quaternion(-tr.rotation.x, -tr.rotation.y, -tr.rotation.z, tr.rotation.w);
-			float[] o = Axes(back * (origin - tr.position)), d = Axes(back * direction), h = Axes(tr.localScale * 0.5f);
+			Vector3 from = back * (origin - tr.position), way = back * direction;
+			float[] o = Axes(from), d = Axes(way), h = Axes(tr.localScale * 0.5f);
 			List<float> times = new List<float> { 0, distance };
 			for (int i = 0; i < 3; i++) {
 				h[i] = Math.Abs(h[i]);
@@ -118,7 +119,7 @@ namespace UnityEngine
 					at = (-B - (float)Math.Sqrt(disc)) / (2 * A);
 					if (at < t0 || at > t1) continue;
 				}
-				Vector3 gap = Gap(o, d, h, at), point = new Vector3(o[0], o[1], o[2]) + new Vector3(d[0], d[1], d[2]) * at - gap;
+				Vector3 gap = Gap(o, d, h, at), point = from + way * at - gap;
 				hit = new RaycastHit { collider = box, point = tr.position + tr.rotation * point, normal = tr.rotation * (radius > 0 ? gap / gap.magnitude : Face(point, h)) };
 				distance = at;
 				return true;
