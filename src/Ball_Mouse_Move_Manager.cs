@@ -88,8 +88,8 @@ public class Ball_Mouse_Move_Manager {
 		int count = 0;
 		
 		// Cuts the mouse movement into segments of fixed length LENGTH, stopping when energy runs
-		// out.
-		while(rollmove.distance >= rollmove.LENGTH && !PlayerStatus.EN_Zero)
+		// out or the stroke holds 60 segments.
+		while(rollmove.distance >= rollmove.LENGTH && !PlayerStatus.EN_Zero && normalize.Count_INPUT < 60)
 		{
 			rollmove.One = back_frame.vector3 + (MousePositionRotate - back_frame.vector3).normalized*rollmove.LENGTH;
 			

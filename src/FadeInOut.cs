@@ -22,9 +22,10 @@ public class FadeInOut : MonoBehaviour {
 	void OnGUI () {
 		rect.Set (AspectFix.Black.Width, AspectFix.Black.Height, AspectFix.Fix.Width, AspectFix.Fix.Height);
 			
-		// Alpha moves fadeSpeed per second in the direction of fadeDir. At 2.0 a full fade takes
-		// 0.5 s, and at 0.5 it takes 2 s.
-		alpha += fadeDir * fadeSpeed * _Time.deltaTime;	
+		// Alpha moves fadeSpeed per second in the direction of fadeDir, once a frame on the repaint
+		// event. At 2.0 a full fade takes 0.5 s, and at 0.5 it takes 2 s.
+		if(Event.current.type == EventType.Repaint)
+			alpha += fadeDir * fadeSpeed * _Time.deltaTime;	
 		// Clamping keeps alpha exactly at 0 or 1 at the ends, which Close and Open need because
 		// they compare for equality.
 		alpha = Mathf.Clamp01(alpha);	

@@ -60,7 +60,7 @@ public class MakeObject : MonoBehaviour {
 	void GameObjectMake()
 	{
 		// Spawns just in front of the surface so the bullet does not start inside the turret.
-		GameObject clone = Instantiate(BulletObject,transform.position + transform.forward*(transform.localScale.y/2+BulletObject.transform.localScale.y/2) ,Quaternion.identity ) as GameObject;
+		GameObject clone = Instantiate(BulletObject,transform.position + transform.forward*(transform.localScale.y/2+Scale/2) ,Quaternion.identity ) as GameObject;
 		clone.rigidbody.velocity+= transform.forward * Power;
 		RandomSetting(ref clone);
 		// The scale is set after the velocity; a bigger scale also makes a bigger hit area.

@@ -334,8 +334,8 @@ public class Player : MonoBehaviour
             mouse_center.x = (Next.x + Now.x) / 2;     // 移動量の中間点
             mouse_center.y = (Next.y + Now.y) / 2;
             // Screen y is flipped because GUI space grows downward while the input points grow
-            // upward; the rect is centred on the segment's midpoint.
-            point.Set(mouse_center.x - (MTRect.width / 2), Screen.height - mouse_center.y - (Distance(Now, Next) / 2), MTRect.width * AspectFix.Scale, MTRect.height * AspectFix.Scale);
+            // upward; the rect is centred on the segment's midpoint and as long as the segment.
+            point.Set(mouse_center.x - (MTRect.width * AspectFix.Scale / 2), Screen.height - mouse_center.y - (Distance(Now, Next) / 2), MTRect.width * AspectFix.Scale, Distance(Now, Next));
             draw_center.Set(point.center.x, point.center.y);
         }
 

@@ -33,9 +33,8 @@ public class ReflectCenter : MonoBehaviour
 	{
         if (My.Tag.MoveObject(other))
         {
-            // Aims away from this object toward the Player's position, even when the body entering
-            // is not the Player.
-            other.rigidbody.velocity = (Player.Ins.transform.position - this.transform.position).normalized * repel;
+            // Aims away from this object, along the line from its centre to the body entering.
+            other.rigidbody.velocity = (other.transform.position - this.transform.position).normalized * repel;
 
             if (other.rigidbody.velocity.y > 0)
             {

@@ -164,8 +164,8 @@ public static class SecretPass
     #endregion
 
     /// <summary>
-    /// Called after a stage result; per-world unlocks run first so that ALLGod and ALLCollect see
-    /// them in the same pass.
+    /// Called after a stage result; per-world unlocks run first so that ALLGod sees them, and
+    /// ALLCollect runs last so that it sees every unlock of the same pass.
     /// </summary>
     public static void SecretChack()
     {
@@ -177,7 +177,6 @@ public static class SecretPass
 
         ALLGod();
         GetStar7();
-        ALLCollect();
 
         if (SaveData.NowStage.BossStage)
         {
@@ -196,6 +195,8 @@ public static class SecretPass
                 TimeAttackLast();
             }
         }
+
+        ALLCollect();
     }
 
     /// <summary>

@@ -548,7 +548,7 @@ public class TextData
                                     GDTManager.Ins.Directmove(speak_character, 1110f, 700f);
                                     GDTManager.Ins.Directmove(show_character[Event[EventDataCounter].Point], 1110f, 0);
 
-                                    GDTManager.Ins.Showflag(605, true);
+                                    GDTManager.Ins.Showflag(606, true);
                                     GDTManager.Ins.Directmove(606, 0, 0);
                                 }
                                 break;

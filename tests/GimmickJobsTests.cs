@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -76,6 +77,21 @@ public class GimmickJobsTests
 	public void Job30_reflect_and_repel_cubes_turn_the_ball(string cube, string velocity)
 	{
 		Assert.Contains(" velocity " + velocity + "\n", Play(Stage, "add BeltConveyorV_Triger Push 0 -20 0 AddWay=3,0,4;" + cube + ";frames 1;touch Player Push;touch Player G;screen"));
+	}
+
+	[Fact]
+	public void Job30_reflect_center_sends_a_free_body_away_from_its_centre_not_toward_the_ball()
+	{
+		Host.Reset();
+		GameObject cube = new GameObject("G");
+		cube.AddComponent<Collider>().isTrigger = true;
+		cube.AddComponent<ReflectCenter>().repel = 10;
+		GameObject body = new GameObject("Body");
+		body.transform.position = new Vector3(3, 0, 4);
+		body.AddComponent<Collider>();
+		body.AddComponent<Rigidbody>();
+		Host.Touch(body, cube, "enter");
+		Assert.InRange((body.rigidbody.velocity - new Vector3(6, 0, 8)).magnitude, 0f, 0.001f);
 	}
 
 	[Theory]
