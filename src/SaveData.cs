@@ -1,5 +1,4 @@
 using UnityEngine;
-using PlayerPrefs = Fenlerio.PlayerPrefs;
 
 /// <summary>
 /// Static store of all save data, read from and written to PlayerPrefs under short keys built by

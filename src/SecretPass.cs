@@ -1,5 +1,4 @@
 using UnityEngine;
-using Fenlerio;
 
 /// <summary>
 /// Per-save achievement table: each cell is SecretData_NULL (locked), SecretData_Hint (hint shown)
@@ -237,7 +236,7 @@ public static class SecretPass
             for (int Num = 0; Num < SecretData_Num; Num++)
             {
                 SecretData[Page, Num]
-                    = Fenlerio.PlayerPrefs.GetInt("r" + Page.ToString() + "_" + Num.ToString(), SecretData_NULL);
+                    = PlayerPrefs.GetInt("r" + Page.ToString() + "_" + Num.ToString(), SecretData_NULL);
             }
         }
     }
@@ -325,7 +324,7 @@ public static class SecretPass
             if (SecretData[_HintPage, Count] == SecretData_NULL)
             {
                 SecretData[_HintPage, Count] = SecretData_Hint;
-                Fenlerio.PlayerPrefs.SetInt("r" + _HintPage.ToString() + "_" + Count.ToString(), SecretData_Hint);
+                PlayerPrefs.SetInt("r" + _HintPage.ToString() + "_" + Count.ToString(), SecretData_Hint);
             }
         }
     }
@@ -409,9 +408,9 @@ public static class SecretPass
     {
         if (SecretData_ENDShow.Data == SecretData_Get) { return; }
 
-        if (Fenlerio.PlayerPrefs.GetInt("t", 0) == 1
-            && Fenlerio.PlayerPrefs.GetInt("u", 0) == 1
-            && Fenlerio.PlayerPrefs.GetInt("v", 0) == 1
+        if (PlayerPrefs.GetInt("t", 0) == 1
+            && PlayerPrefs.GetInt("u", 0) == 1
+            && PlayerPrefs.GetInt("v", 0) == 1
             )
         {
             SecretData_ENDShow.Save = SecretData_Get;
@@ -604,7 +603,7 @@ public static class SecretPass
             {
                 SecretMedaru = true;
                 SecretData[Page, Num] = value;
-                Fenlerio.PlayerPrefs.SetInt(Pass, value);
+                PlayerPrefs.SetInt(Pass, value);
 
             }
         }

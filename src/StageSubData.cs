@@ -1,5 +1,4 @@
 using UnityEngine;
-using Fenlerio;
 
 public static class StageSubData
 {

@@ -738,7 +738,7 @@ public class TextData
                         case 1://みらいにゃん
                             {
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.miraEND);
-                                Fenlerio.PlayerPrefs.SetInt("t", 1);
+                                PlayerPrefs.SetInt("t", 1);
                                 TextName = Scene[9] + Number[8];
                                 SoundManager.Ins.PlayBGM(0);
                             }
@@ -746,7 +746,7 @@ public class TextData
                         case 2://さっちん
                             {
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.YURUYURUEND);
-                                Fenlerio.PlayerPrefs.SetInt("u", 1);
+                                PlayerPrefs.SetInt("u", 1);
                                 TextName = Scene[9] + Number[10];
                                 SoundManager.Ins.StopBGM();
                             }
@@ -754,7 +754,7 @@ public class TextData
                         case 3://ミルフィユ
                             {
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.MilleFeuilleEND);
-                                Fenlerio.PlayerPrefs.SetInt("v", 1);
+                                PlayerPrefs.SetInt("v", 1);
                                 TextName = Scene[9] + Number[6];
                                 SoundManager.Ins.PlayBGM(0);
                             }

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Prefs = Fenlerio.PlayerPrefs;
+using Prefs = UnityEngine.PlayerPrefs;
 using S = Load_Main.GDTID;
 
 /// <summary>
