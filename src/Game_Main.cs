@@ -337,7 +337,7 @@ public class Game_Main : MonoBehaviour
 		{
 			if(  STEP_GameOver.Flag )
 			{
-				SoundManager.Ins.PlaySE(4);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.fall);
 				SceneManager.Change(Game_Main.STEP.Init_GAMEOVER);
 				return true;
 			}
@@ -378,7 +378,7 @@ public class Game_Main : MonoBehaviour
 		{
 			if(OSChange.Camera() || STEP_CameraMode.Flag)
 			{
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				// Enters camera mode through the Move steps, which slide the camera panel in
 				// before CameraMode.Init runs.
 				SceneManager.throughIn(Game_Main.STEP.Init_CameraMode,Game_Main.STEP.Move_Init);
@@ -391,7 +391,7 @@ public class Game_Main : MonoBehaviour
 		{
 			if(OSChange.Pause())
 			{
-				SoundManager.Ins.PlaySE(13);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.pause);
 				SceneManager.Change(Game_Main.STEP.Init_PAUSE);
 				return true;
 			}
@@ -574,7 +574,7 @@ public class Game_Main : MonoBehaviour
 				{
 					Flag = true;
 					SceneManager.SelectTextureID = -1;
-					SoundManager.Ins.PlaySE(1);
+					SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 				}
 				return true;
 			}
@@ -750,7 +750,7 @@ public class Game_Main : MonoBehaviour
 		{
 			if(OSChange.Pause())
 			{
-				SoundManager.Ins.PlaySE(1);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 				return true;
 			}
 			return false;
@@ -800,7 +800,7 @@ public class Game_Main : MonoBehaviour
 						Return(senddata.ID);
 						break;
 				}
-				SoundManager.Ins.PlaySE(1);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 			}
 		}
 
@@ -855,9 +855,9 @@ public class Game_Main : MonoBehaviour
 			if (SaveData.NowStage.BossStage)
 			{
 				if(SaveData.NowStage.world == 7 || SaveData.NowStage.world == 8)
-					{SoundManager.Ins.PlayBGM(5);}
+					{SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_lastboss);}
 				else
-					{SoundManager.Ins.PlayBGM(2);}
+					{SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_boss);}
 			}
 			
 			Player.Ins.STEP_Other();
@@ -876,8 +876,8 @@ public class Game_Main : MonoBehaviour
 			if (GoToNomalTime < 0)
 			{
 				if(SaveData.NowStage.BossStage)
-				{SoundManager.Ins.PlayVoice(8);}
-				SoundManager.Ins.PlaySE(20);
+				{SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.stage);}
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.stagestart);
 				
 				GDTManager.Ins.Showflag(GDTID.READY,false);
 				GDTManager.Ins.Showflag(GDTID.GO,true);
@@ -996,7 +996,7 @@ public class Game_Main : MonoBehaviour
 
 			if(SecretPass.GetSecretMedaru == true)
 			{
-				SoundManager.Ins.PlaySE(15);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.getstar);
 
 				GDTManager.Ins.Showflag(GDTID.MEDARU,true);
 			}
@@ -1015,7 +1015,7 @@ public class Game_Main : MonoBehaviour
 
 			FadeBack.Ins.Input(0.5f);
 
-			SoundManager.Ins.PlayVoice(0);
+			SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.clear);
 
 			SceneManager.Next();
 			Run();
@@ -1278,7 +1278,7 @@ public class Game_Main : MonoBehaviour
 			{
 				GDTManager.Ins.Showflag(GDTID.GameOverMiss,true);
 
-				SoundManager.Ins.PlayVoice(4);
+				SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.miss);
 			}
 			
 			SceneManager.Next();
@@ -1395,7 +1395,7 @@ public class Game_Main : MonoBehaviour
 				{
 					TextData.BossSteartEventTextSetting();
 
-					SoundManager.Ins.PlaySE(0);
+					SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 					
 					SceneManager.ReadySceneMove(LoadLevelID.Warp);
 				}
@@ -1410,7 +1410,7 @@ public class Game_Main : MonoBehaviour
 
 					SceneManager.Change(Game_Main.STEP.Init_NOMAL);
 
-					SoundManager.Ins.PlaySE(1);
+					SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 				}
 
 			}
@@ -2095,15 +2095,15 @@ public class Game_Main : MonoBehaviour
             {
                 switch (SaveData.NowStage.world)
                 {
-                    case 0: SoundManager.Ins.PlayBGM(1); break;
-                    case 1: SoundManager.Ins.PlayBGM(4); break;
-                    case 2: SoundManager.Ins.PlayBGM(8); break;
-                    case 3: SoundManager.Ins.PlayBGM(10); break;
-                    case 4: SoundManager.Ins.PlayBGM(12); break;
-                    case 5: SoundManager.Ins.PlayBGM(3); break;
-                    case 6: SoundManager.Ins.PlayBGM(9); break;
-                    case 7: SoundManager.Ins.PlayBGM(11); break;
-                    case 8: SoundManager.Ins.PlayBGM(0); break;
+                    case 0: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.opening); break;
+                    case 1: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_heigen); break;
+                    case 2: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_sea); break;
+                    case 3: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_snow); break;
+                    case 4: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_toy); break;
+                    case 5: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_geer); break;
+                    case 6: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_sky); break;
+                    case 7: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_star); break;
+                    case 8: SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.ending_vocal); break;
 
                 }
             }

@@ -17,7 +17,7 @@ public class GoalObject : MonoBehaviour {
 	{
 		if(other.transform.tag == "Player")
 		{
-			SoundManager.Ins.PlaySE(14);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.stageclear);
 			game_main.CallGoal();
 		}
 		

@@ -15,7 +15,7 @@ public class ItemStar : MonoBehaviour {
 		{
 			// The effect spawns at the star before the star is destroyed.
 			GameObject effect_clone = Instantiate(Effect,transform.position,Quaternion.identity ) as GameObject;
-			SoundManager.Ins.PlaySE(15);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.getstar);
 			
 			PlayerStatus.GetStar();
 			

@@ -45,7 +45,7 @@ public static class Load_DataLoad
 		if(My.OSChange.Cancel)
 		{
 			SceneManager.ReadySceneMove(6);
-			SoundManager.Ins.PlaySE(1);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 		}
 	}
 	
@@ -106,7 +106,7 @@ public static class Load_DataLoad
 				SceneManager.Change(Load_Main.STEP.Select_Init);
 				break;
 			}
-			SoundManager.Ins.PlaySE(0);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 		}
 		
 	}

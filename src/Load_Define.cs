@@ -27,7 +27,7 @@ public static class Load_Define
 			// Cancel always returns to the slot picker, even in copy mode where No returns to the
 			// paste picker.
 			SceneManager.Change(Load_Main.STEP.Select_Init);
-			SoundManager.Ins.PlaySE(1);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 		}
 	}
 	
@@ -81,7 +81,7 @@ public static class Load_Define
 				}
 				break;
 			}
-			SoundManager.Ins.PlaySE(0);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 		}
 	}
 	

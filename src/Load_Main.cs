@@ -249,7 +249,7 @@ public class Load_Main : MonoBehaviour
 	{
 		MouseClipping.Ins.DoNotUseClipping();
 		SceneManager.Init();
-		SoundManager.Ins.PlayBGM(14);
+		SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.title);
 		// SceneManager is set up before the step tables are registered, and then step 0
 		// (Load_Init) is entered.
 		STEP_Init();

@@ -32,7 +32,7 @@ public static class Load_PasteSelect
 		{
 			// Cancel returns to the source picker and keeps copy mode set.
 			SceneManager.Change(Load_Main.STEP.Select_Init);
-			SoundManager.Ins.PlaySE(1);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 		}
 	}
 	
@@ -69,7 +69,7 @@ public static class Load_PasteSelect
 				SceneManager.Change(Load_Main.STEP.Load_Init);
 				break;
 			}
-			SoundManager.Ins.PlaySE(0);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 		}
 	}
 	

@@ -31,7 +31,7 @@ public static class Load_Select
 		{
 			// Cancel returns to the first step, which clears both modes.
 			SceneManager.Change(Load_Main.STEP.Load_Init);
-			SoundManager.Ins.PlaySE(1);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 		}
 	}
 	
@@ -65,7 +65,7 @@ public static class Load_Select
 				SceneManager.Change(Load_Main.STEP.Load_Init);
 				break;
 			}
-			SoundManager.Ins.PlaySE(0);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 		}
 		
 	}

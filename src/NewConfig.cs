@@ -47,7 +47,7 @@ public class NewConfig
 			if(OSChange.Cancel == true)
 			{
 				SceneManager.throughIn(TitleMain.STEP.Title_Init,TitleMain.STEP.Move_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				
 				// Volumes are written to storage only on leaving this panel, either by cancel or
 				// by the config button.
@@ -77,10 +77,10 @@ public class NewConfig
 			switch(senddata.ID)
 			{
 			case TitleMain.GDTID.SE_Hit:
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.Voice_Hit:
-				SoundManager.Ins.PlayVoice(5);
+				SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.shot);
 				break;
 			}
 			
@@ -94,7 +94,7 @@ public class NewConfig
 		if(ClickState.TrueChack(ClickState.DoSend.Define)
 		   && senddata.ID == TitleMain.GDTID.ConfigButton)
 		{		
-			SoundManager.Ins.PlaySE(0);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 
 			SceneManager.throughIn(TitleMain.STEP.Title_Init,TitleMain.STEP.Move_Init);
 			SaveData.SoundDataSave ();

@@ -232,7 +232,7 @@ public static class PlayerStatus
             SaveData.NowStage.stage_mainasu_1))
         {
             fukidasi.ShowFlage(Fukidasi.ShowID.AllStarGet);
-            SoundManager.Ins.PlayVoice((WallSE)1);
+            SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.comp);
         }
 
         CountOn = false;
@@ -274,7 +274,7 @@ public static class PlayerStatus
         {
             EN = 0f;
             SoundManager.Ins.PlaySE(WallSE.zansuu);
-            SoundManager.Ins.PlayVoice((WallSE)2);
+            SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.empty);
             fukidasi.ShowFlage(Fukidasi.ShowID.EN_Zero);
             recoveryflage = true;
             CountOn = true;
@@ -295,7 +295,7 @@ public static class PlayerStatus
             if (Player.Ins.rigidbody.velocity.z != 0f)
             {
                 fukidasi.ShowFlage(Fukidasi.ShowID.Stop);
-                SoundManager.Ins.PlayVoice((WallSE)6);
+                SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.stop);
             }
         }
 

@@ -39,7 +39,7 @@ public class ResultShow
 			if(My.OSChange.Cancel == true)
 			{
 				SceneManager.throughIn(TitleMain.STEP.Title_Init,TitleMain.STEP.Move_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 			}
 		}
 	}
@@ -90,7 +90,7 @@ public class ResultShow
 				StateNumberChange();
 				GDTManager.Ins.animation_NumberChange(senddata.ID,0);
 				GDTManager.Ins.animation_NumberChange(TitleMain.GDTID.WorldName,StateNumber);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.Right:
 				StateNumber++;
@@ -105,15 +105,15 @@ public class ResultShow
 				StateNumberChange();
 				GDTManager.Ins.animation_NumberChange(senddata.ID,0);
 				GDTManager.Ins.animation_NumberChange(TitleMain.GDTID.WorldName,StateNumber);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.ResultButton:
 				SceneManager.throughIn(TitleMain.STEP.Title_Init,TitleMain.STEP.Move_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.Secret_Change_Hit:
 				SceneManager.Change(TitleMain.STEP.SecretShow_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			}
 		}

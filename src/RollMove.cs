@@ -76,7 +76,7 @@ public class RollMove
         {
             power = MaxNumber * Weapon.Power;
             powerY = MaxNumber * Weapon.PowerY;
-            SoundManager.Ins.PlayVoice((WallSE)5);
+            SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.shot);
         }
         else
         {

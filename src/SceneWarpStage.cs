@@ -118,7 +118,7 @@ public class SceneWarpStage : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other){
 		if(other.transform.tag == "Player"){
-			SoundManager.Ins.PlaySE(12);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.warp);
 			SaveData.StageMove(StageNumber);
 			Game_Main.Ins.CallWarp();
 			// Set after CallWarp; stage portals show the stage info, world portals clear this

@@ -84,7 +84,7 @@ public class SceneWarpWorld : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other){
 		if(other.transform.tag == "Player"){
-			SoundManager.Ins.PlaySE(12);
+			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.warp);
 			SaveData.WorldMove(WoredNumber);
 			Game_Main.Ins.CallWarp();
 			Game_Main.STEP_Warp.StageInfo = false;

@@ -39,7 +39,7 @@ public class SecretShow
 			if(My.OSChange.Cancel == true)
 			{
                 SceneManager.throughIn(TitleMain.STEP.Title_Init,TitleMain.STEP.Move_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 			}
 		}
     }
@@ -102,7 +102,7 @@ public class SecretShow
 
 				StateNumberChange ();
 				GDTManager.Ins.animation_NumberChange(senddata.ID,0);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.Right:
 				SecretNumber++;
@@ -113,15 +113,15 @@ public class SecretShow
 
 				StateNumberChange ();
                 GDTManager.Ins.animation_NumberChange(senddata.ID,0);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.ResultButton:
                 SceneManager.throughIn(TitleMain.STEP.Title_Init,TitleMain.STEP.Move_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.Result_Change_Hit:
 				SceneManager.Change(TitleMain.STEP.ResultShow_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			}
 		}

@@ -196,22 +196,22 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	class ActCharacterNumber
 	{
-		public const int mira_act = (int)0;
-		public const int yuruyuru_act = (int)1;
-		public const int millefeuille_act = (int)2;
-		public const int orihime_act = (int)3;
+		public const int mira_act = 0;
+		public const int yuruyuru_act = 1;
+		public const int millefeuille_act = 2;
+		public const int orihime_act = 3;
 	}
 	public class ActCallNumber
 	{
-		public const int clear = (int)0;
-		public const int comp = (int)1;
-		public const int empty = (int)2;
-		public const int getWeapoin = (int)3;
-		public const int miss = (int)4;
-		public const int shot = (int)5;
-		public const int stop = (int)6;
-		public const int titlecall = (int)7;
-	    public  const int stage = (int)8;
+		public const int clear = 0;
+		public const int comp = 1;
+		public const int empty = 2;
+		public const int getWeapoin = 3;
+		public const int miss = 4;
+		public const int shot = 5;
+		public const int stop = 6;
+		public const int titlecall = 7;
+	    public  const int stage = 8;
 	}
  
 	/// <summary>
@@ -422,10 +422,6 @@ public class SoundManager : MonoBehaviour {
 		
 		}
     }
-
-	public void PlayVoice(WallSE index){
-		PlayVoice((int)index);
-	}
 
 	/// <summary>
 	/// The clip goes to the first of the five voice sources that is idle. When all five are busy,

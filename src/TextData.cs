@@ -165,7 +165,7 @@ public class TextData
     {
         if (CommnicationEventType == EventTypeID.BossClear)
         {
-            SoundManager.Ins.PlayBGM(13);
+            SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.talk_mil);
         }
 
         EventDataCounter = 0;
@@ -433,11 +433,11 @@ public class TextData
             TextName = Scene[SaveData.NowStage.world] + Number[2];
             if (SaveData.NowStage.world == 7)
             {
-                SoundManager.Ins.PlayBGM(11);
+                SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.stage_star);
             }
             else
             {
-                SoundManager.Ins.PlayBGM(13);
+                SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.talk_mil);
             }
         }
     }
@@ -740,7 +740,7 @@ public class TextData
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.miraEND);
                                 PlayerPrefs.SetInt("t", 1);
                                 TextName = Scene[9] + Number[8];
-                                SoundManager.Ins.PlayBGM(0);
+                                SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.ending_vocal);
                             }
                             break;
                         case 2://さっちん
@@ -756,13 +756,13 @@ public class TextData
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.MilleFeuilleEND);
                                 PlayerPrefs.SetInt("v", 1);
                                 TextName = Scene[9] + Number[6];
-                                SoundManager.Ins.PlayBGM(0);
+                                SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.ending_vocal);
                             }
                             break;
                     }
 
                     FadeFront.Ins.WhiteFadeOut();
-                    SoundManager.Ins.PlaySE(21);
+                    SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.orihime_shutugen);
 
                     CallEventCounter++;
                 }
@@ -814,7 +814,7 @@ public class TextData
         {
             if (FadeFront.Ins.Open && EventDataCounter == 8)
             {
-                SoundManager.Ins.PlaySE(21);
+                SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.orihime_shutugen);
                 FadeFront.Ins.WhiteFadeOutDepthChange();
             }
 
@@ -874,7 +874,7 @@ public class TextData
 
         if (EndingFlage && SaveData.NowStage.world == 7 && SeceltEndingNumber == 2 && EventDataCounter == 3)
         {
-            SoundManager.Ins.PlayBGM(0);
+            SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.ending_vocal);
         }
 
         if (!FadeFront.Ins.Open && !FadeFront.Ins.Close)
@@ -943,7 +943,7 @@ public class TextData
                 TextData.TextName = TextData.Scene[SaveData.NowStage.world] + TextData.Number[0];
                 if (SaveData.SaveData_Text_Chack())
                 {
-                    SoundManager.Ins.PlayBGM(1);
+                    SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.opening);
                     TextData.CommnicationEventType = TextData.EventTypeID.WorldOP;
                 }
             }

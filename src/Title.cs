@@ -43,14 +43,14 @@ public static class Title
 			case TitleMain.GDTID.TOUCHtoSTART:
 				SceneManager.ReadySceneMove(0);
 				
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.End:
 				Application.Quit();
 				break;
 			case TitleMain.GDTID.ConfigButton:
 				SceneManager.throughIn(TitleMain.STEP.Config_Init,TitleMain.STEP.Move_Init);
-				SoundManager.Ins.PlaySE(0);
+				SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 				break;
 			case TitleMain.GDTID.ResultButton:
 				// ResultType remembers which records tab was open last, so the records button
@@ -60,12 +60,12 @@ public static class Title
 				case 0:
 					SceneManager.throughIn(TitleMain.STEP.ResultShow_Init,TitleMain.STEP.Move_Init);
 
-					SoundManager.Ins.PlaySE(0);
+					SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 					break;
 				case 1:
 					SceneManager.throughIn(TitleMain.STEP.SecretShow_Init,TitleMain.STEP.Move_Init);
 	
-					SoundManager.Ins.PlaySE(0);
+					SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.decide);
 					break;
 				}
 				break;

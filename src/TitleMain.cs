@@ -205,9 +205,9 @@ public class TitleMain : MonoBehaviour
 		STEP_Init ();
 
 		SoundManager.Ins.StopVoice();
-		SoundManager.Ins.PlayVoice (7);
+		SoundManager.Ins.PlayVoice (SoundManager.ActCallNumber.titlecall);
 
-		SoundManager.Ins.PlayBGM (14);
+		SoundManager.Ins.PlayBGM (SoundManager.BGM_ID.title);
 		
 		NewConfig.SceneInit();
 		SecretShow.SceneInit();

@@ -1,6 +1,5 @@
 /// <summary>
-/// Sound numbers for SoundManager.PlaySE (named members, SE_2D_ID values) and PlayVoice (cast
-/// from ActCallNumber values: 1 comp, 2 empty, 5 shot, 6 stop).
+/// Sound numbers for SoundManager.PlaySE: named members with SE_2D_ID values.
 /// </summary>
 public enum WallSE
 {

@@ -30,9 +30,9 @@ public class WeaponObject : MonoBehaviour {
 	void Get()
 	{
 		GameObject effect_clone = Instantiate(Effect,transform.position,Quaternion.identity ) as GameObject;
-		SoundManager.Ins.PlaySE(6);
+		SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.itemget);
 		
-		SoundManager.Ins.PlayVoice(3);
+		SoundManager.Ins.PlayVoice(SoundManager.ActCallNumber.getWeapoin);
 		
 		Weapon.ChangeID(number);
 		

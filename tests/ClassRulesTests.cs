@@ -219,16 +219,13 @@ public class ClassRulesTests
 	}
 
 	[Fact]
-	public void SoundManager_WallSE_overloads_reach_the_int_sounds()
+	public void SoundManager_WallSE_overload_reaches_the_int_sound()
 	{
 		Scenes.Start();   // the example's persistent managers, on the title
 		var sound = GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>();
 		Host.Sounds.Clear();
 		sound.PlaySE(WallSE.zansuu);
 		Assert.Equal(new[] { "SE:energyempty" }, Host.Sounds);
-		Host.Sounds.Clear();
-		sound.PlayVoice((WallSE)1);   // comp: one of the comp voices
-		Assert.StartsWith("mr_act_comp_", Assert.Single(Host.Sounds));
 	}
 
 	[Fact]
