@@ -26,7 +26,7 @@ public class CommnicationObject : MonoBehaviour
 			{
 				//会話
 				//インスタンスのようにする（代入）
-				TextData.CommnicationEventType = 2;
+				TextData.CommnicationEventType = TextData.EventTypeID.Tutorial;
 				TextData.TextName = TextName;
 				Game_Main.STEP_Commnication.CallCommnication();
 				Destroy(this.gameObject);

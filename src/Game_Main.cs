@@ -238,7 +238,7 @@ public class Game_Main : MonoBehaviour
 		{
 			MouseClipping.Ins.UseClipping();
 
-			Camera_Angle.Ins.Camera_Mode = 0;
+			Camera_Angle.Ins.Camera_Mode = Camera_Angle.Mode.Nomal;
 
 			Draw();
 
@@ -496,7 +496,7 @@ public class Game_Main : MonoBehaviour
 		{
 			Draw();
 			
-			Camera_Angle.Ins.Camera_Mode = 1;
+			Camera_Angle.Ins.Camera_Mode = Camera_Angle.Mode.Camera;
 
 			DataInit();
 
@@ -510,7 +510,7 @@ public class Game_Main : MonoBehaviour
 			{
 				DataInit();
 				
-				Camera_Angle.Ins.Camera_Mode = 0;
+				Camera_Angle.Ins.Camera_Mode = Camera_Angle.Mode.Nomal;
 
 				// Returns through the Move steps so the panel slides back down before normal play
 				// resumes.
@@ -652,7 +652,7 @@ public class Game_Main : MonoBehaviour
 		{
 			MouseClipping.Ins.DoNotUseClipping();
 
-			Camera_Angle.Ins.Camera_Mode = 2;
+			Camera_Angle.Ins.Camera_Mode = Camera_Angle.Mode.DoNotMove;
 
 			Draw();
 			DataInit();
@@ -844,7 +844,7 @@ public class Game_Main : MonoBehaviour
 
 			MouseClipping.Ins.UseClipping();
 			FixedUpdateMouse.Stop();
-			Camera_Angle.Ins.Camera_Mode = 0;
+			Camera_Angle.Ins.Camera_Mode = Camera_Angle.Mode.Nomal;
 			Time.timeScale = 1;
 
 			Draw();
@@ -1088,7 +1088,7 @@ public class Game_Main : MonoBehaviour
 
 			switch (TextData.GetCommnicationID)
 			{
-				case 0:
+				case TextData.CommnicationID.Nomal:
 				GDTManager.Ins.Showflag(GDTID.TextBar,true);
 				GDTManager.Ins.Showflag(GDTID.TextBarGround_Buttom,true);
 				GDTManager.Ins.Showflag(GDTID.TextBarGround_waku,true);
@@ -1102,13 +1102,13 @@ public class Game_Main : MonoBehaviour
 				
 				break;
 
-				case 1 :
+				case TextData.CommnicationID.Tutorial :
 				GDTManager.Ins.Showflag(GDTID.TextBar,true);
 				GDTManager.Ins.Directmove(GDTID.TextBar,0,80);
 				GDTManager.Ins.Directmove(GDTID.TextBarWriteText,0,80);
 				break;
 
-				case 2: 
+				case TextData.CommnicationID.BackGround: 
 				GDTManager.Ins.Showflag(GDTID.TextBar_END_OP,true);
 				GDTManager.Ins.Directmove(GDTID.TextBar_END_OP,0,530);
 				GDTManager.Ins.Directmove(GDTID.TextBarWriteText,0,530);
@@ -1137,7 +1137,7 @@ public class Game_Main : MonoBehaviour
 
 			Player.Ins.STEP_Other();
 			FixedUpdateMouse.Stop();
-			Camera_Angle.Ins.Camera_Mode = 2;
+			Camera_Angle.Ins.Camera_Mode = Camera_Angle.Mode.DoNotMove;
 
 			Draw();
 			DataInit();
@@ -1622,9 +1622,9 @@ public class Game_Main : MonoBehaviour
 	{
 		TextData.WorldOpeningEventTextSetting();
 
-		// Event type 0 means no opening dialogue. Stage 0 means a world map, which skips the READY
+		// Event type NULL means no opening dialogue. Stage 0 means a world map, which skips the READY
 		// countdown.
-		if (TextData.CommnicationEventType == 0)
+		if (TextData.CommnicationEventType == TextData.EventTypeID.NULL)
 		{
 			if(SaveData.NowStage.stage == 0)
 			{
@@ -1659,7 +1659,7 @@ public class Game_Main : MonoBehaviour
 
 		Time.timeScale = 1;
 
-		GDTManager.Ins.animation_stop(3);
+		GDTManager.Ins.animation_stop(GDTID.Chibimira);
 
 		cameramode.SceneInit(CameraModeMOVE_POINT);
 		cameramode.STEPInit();
@@ -1699,7 +1699,7 @@ public class Game_Main : MonoBehaviour
 		switch (SceneManager.ScheneChangeDefine)
 		{
 			case LoadLevelID.BackToStageSelect:
-				// Returning to stage select does not load a level here.
+				// SceneManager.WorldFalse loads the world scene.
 				SceneManager.WorldFalse();
 				//ステージセレクトへ戻る
 				break;
@@ -1769,7 +1769,7 @@ public class Game_Main : MonoBehaviour
 
 	#region HP
 
-	public void HP_Draw(int damage)
+	public void HP_Draw(int hp)
 	{
 		// HP icons fill from HP5 down to HP1. HP 0 also raises the game-over flag. Values above 5
 		// or below 0 change nothing.

@@ -40,11 +40,11 @@ public static class Load_DataLoad
 	
 	public static void BackToTitle()
 	{
-		// Cancel here leaves the screen. The value 6 equals GDTID.Back, so Load_Main.SceneMove
-		// later loads the "Title" scene.
+		// Cancel here leaves the screen. With GDTID.Back, Load_Main.SceneMove later loads the
+		// "Title" scene.
 		if(My.OSChange.Cancel)
 		{
-			SceneManager.ReadySceneMove(6);
+			SceneManager.ReadySceneMove(Load_Main.GDTID.Back);
 			SoundManager.Ins.PlaySE(SoundManager.SE_2D_ID.cancel);
 		}
 	}

@@ -131,13 +131,13 @@ public static class Load_Define
 		// Dara2 (2) deletes index 1.
 		switch(Load_Select.SaveDataNumber)
 		{
-		case 1:
+		case Load_Main.GDTID.Dara1:
 			SaveData.DeleteData(0);
 			break;
-		case 2:
+		case Load_Main.GDTID.Dara2:
 			SaveData.DeleteData(1);
 			break;
-		case 3:
+		case Load_Main.GDTID.Dara3:
 			SaveData.DeleteData(2);
 			break;
 		}

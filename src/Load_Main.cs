@@ -214,11 +214,11 @@ public class Load_Main : MonoBehaviour
 		GDTManager.Ins.Showflag(Load_Main.GDTID.YesNOText, false);
 		GDTManager.Ins.Showflag(Load_Main.GDTID.YesNO, false);
 		
-		if(Load_Select.SaveDataNumber != 1)
+		if(Load_Select.SaveDataNumber != Load_Main.GDTID.Dara1)
 			GDTManager.Ins.Hitflag(Load_Main.GDTID.Dara1, true);
-		if(Load_Select.SaveDataNumber != 2)
+		if(Load_Select.SaveDataNumber != Load_Main.GDTID.Dara2)
 			GDTManager.Ins.Hitflag(Load_Main.GDTID.Dara2, true);
-		if(Load_Select.SaveDataNumber != 3)
+		if(Load_Select.SaveDataNumber != Load_Main.GDTID.Dara3)
 			GDTManager.Ins.Hitflag(Load_Main.GDTID.Dara3, true);
 		GDTManager.Ins.Hitflag(Load_Main.GDTID.Back, true);
 	}
@@ -268,7 +268,7 @@ public class Load_Main : MonoBehaviour
 			Load_DataLoad.Search_Hit_Data, Load_Select.Search_Hit_Data,
 			Load_Define.Search_Hit_Data, Load_PasteSelect.Search_Hit_Data};
 		SceneManager.Step_Array(stepAry, SceneMove, searchStepAry);
-		SceneManager.Change(0);
+		SceneManager.Change(STEP.Load_Init);
 	}
 
 	void Update()

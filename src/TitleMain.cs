@@ -254,7 +254,7 @@ public class TitleMain : MonoBehaviour
 	void STEP_Init()
 	{
 		//--ステップ情報--
-		SceneManager.STEP[] STEP = {new SceneManager.STEP(Title.Init),//0
+		SceneManager.STEP[] stepAry = {new SceneManager.STEP(Title.Init),//0
 									new SceneManager.STEP(Title.Run),//1
 									new SceneManager.STEP(NewConfig.Init),//2
 									new SceneManager.STEP(NewConfig.Run),//3
@@ -274,7 +274,7 @@ public class TitleMain : MonoBehaviour
                                             new SceneManager.STEP_SEARCH_HIT_DATA(SecretShow.Search_Hit_Data)};
                                             
 
-		SceneManager.Step_Array (STEP,new SceneManager.STEP(SceneMove),STEP_SEARCH_DATA);
+		SceneManager.Step_Array (stepAry,new SceneManager.STEP(SceneMove),STEP_SEARCH_DATA);
 		SceneManager.Change (TitleMain.STEP.Title_Init);
     }
 
