@@ -89,7 +89,7 @@ public class Ball_Mouse_Move_Manager {
 		
 		// Cuts the mouse movement into segments of fixed length LENGTH, stopping when energy runs
 		// out or the stroke holds 60 segments.
-		while(rollmove.distance >= rollmove.LENGTH && !PlayerStatus.EN_Zero && normalize.Count_INPUT < 60)
+		while(rollmove.distance >= rollmove.LENGTH && !PlayerStatus.EN_Zero && normalize.Count_INPUT < RollMove.MemoryMAX)
 		{
 			rollmove.One = back_frame.vector3 + (MousePositionRotate - back_frame.vector3).normalized*rollmove.LENGTH;
 			
@@ -141,7 +141,7 @@ public class Ball_Mouse_Move_Manager {
 		AspectFix.OutRangeControl(ref Mouse_data.x , ref Mouse_data.y);
 		
 		// Input stops at 60 segments, at zero energy, or after the stroke has left the screen.
-		if(normalize.Count_INPUT < 60 && !PlayerStatus.EN_Zero && InsideFlage)
+		if(normalize.Count_INPUT < RollMove.MemoryMAX && !PlayerStatus.EN_Zero && InsideFlage)
 		{
 			MousePositionRotate = Mouse_data;
 			
@@ -343,7 +343,7 @@ public class Ball_Mouse_Move_Manager {
 		get{return normalize.Count_INPUT;}
 	}
 	public int OutputCount{
-		// Clamped to 60, which matches the input cap.
-		get{return (normalize.Count_OUTPUT <= 60?normalize.Count_OUTPUT:60);}
+		// Clamped to MemoryMAX, which matches the input cap.
+		get{return (normalize.Count_OUTPUT <= RollMove.MemoryMAX?normalize.Count_OUTPUT:RollMove.MemoryMAX);}
 	}
 }

@@ -60,9 +60,9 @@ public class GDTManager : MonoBehaviour {
 	}
 	
 	private void Update() {
-		// Adding stops once the time reaches 359999, so it can overshoot by at most one frame's
+		// Adding stops once the time reaches PlayTimeMax, so it can overshoot by at most one frame's
 		// delta.
-		if (SaveData.PlayingTime < 359999) {
+		if (SaveData.PlayingTime < SaveDataFileName.PlayTimeMax) {
 			SaveData.PlayingTime += _Time.deltaTime;
 		}	
 		foreach(GDTSetting SetT in SetTex) {

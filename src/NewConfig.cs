@@ -13,17 +13,16 @@ public class NewConfig
 	{
 		Option [0] = new GDTManager.OptionBar ();
 		Option [0].Rate = SoundManager.Ins.volume.BGM;
-		// The second argument is the GDTID of the bar graphic (BGM = 102, SE = 104, Voice = 106),
-		// not the hit area beside it.
-		GDTManager.Ins.OptionBarInit(Option[0],102);
+		// The second argument is the GDTID of the bar graphic, not the hit area beside it.
+		GDTManager.Ins.OptionBarInit(Option[0],TitleMain.GDTID.BGM);
 		
 		Option [1] = new GDTManager.OptionBar ();
 		Option [1].Rate = SoundManager.Ins.volume.SE;
-		GDTManager.Ins.OptionBarInit(Option[1],104);
+		GDTManager.Ins.OptionBarInit(Option[1],TitleMain.GDTID.SE);
 		
 		Option [2] = new GDTManager.OptionBar ();
 		Option [2].Rate = SoundManager.Ins.volume.Voice;
-		GDTManager.Ins.OptionBarInit(Option[2],106);
+		GDTManager.Ins.OptionBarInit(Option[2],TitleMain.GDTID.Voice);
 	}
 
 	//--初期化 ここから--

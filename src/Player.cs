@@ -70,17 +70,17 @@ public class Player : MonoBehaviour
 
     Player.STEP_FixedUpdate[] Step_FixedUpdate;    // ステップフィックスアップデート用
 
-    private int step = 0;
+    private int step = STEP.NOMAL;
     public bool ground = false;
 
     public void STEP_Nomal()        // ステップを初期に戻す
     {
-        step = 0;
+        step = STEP.NOMAL;
     }
 
     public void STEP_Other()        // 特殊な停止などのステップ用
     {
-        step = 1;
+        step = STEP.Other;
     }
 
 
@@ -170,7 +170,7 @@ public class Player : MonoBehaviour
                 // 振りきったら
                 if (BMMM.Vec_Output(rigidbody))
                 {
-                    GDTManager.Ins.animation_restart(3);
+                    GDTManager.Ins.animation_restart(Game_Main.GDTID.Chibimira);
                     // ショット時のエフェクト
                     GameObject obj = Instantiate(ShotEffect, transform.position, Quaternion.identity) as GameObject;
                     // The firework burst scales with the stroke's output count: a count of 10
@@ -196,8 +196,8 @@ public class Player : MonoBehaviour
         // 移動タイプを選択して行う
         if (BMMM.MoveType(move_type, power, powerY, move_flame, rigidbody))
         {
-            // Count is assumed to tick the 0.2 s timer set in Start, so ripples spawn at that
-            // spacing while moving.
+            // Count ticks the 0.2 s timer set in Start, so ripples spawn at that spacing while
+            // moving.
             if (wakkaMake.Count())
             {
                 ripple.Make(gameObject, wakka);

@@ -130,7 +130,7 @@ public class ResultShow
 		{
 			for(int state = 7; state > 0 ;state--)
 			{
-                if(SaveData.HighScore.world[state].state[7].clearcount > 0)
+                if(SaveData.HighScore.world[state].state[(int)StageState.CLEAR].clearcount > 0)
                 {
 					return state;
 				}

@@ -148,8 +148,8 @@ public class SceneManager
         back = run;
         run = _run;
 
-        // Each hit handler serves ChartManager.Folder.MAX consecutive steps, so for example with
-        // MAX 4, step 9 uses handler 2.
+        // Each hit handler serves ChartManager.Folder.MAX consecutive steps, so with MAX 2, step 9
+        // uses handler 4.
         search_hit_data = run / (int)ChartManager.Folder.MAX;
 
     }

@@ -56,7 +56,7 @@ public class SceneWarpStage : MonoBehaviour {
 	void StageBreak(){
 		// Stage 7 opens by total stars in the world reaching the boss threshold, not by clearing
 		// stage 6.
-		if(StageNumber == 7){
+		if(StageNumber == (int)StageState.CLEAR){
 			if(StageSubData.Get_One_World_Star() < StageSubData.BossStageOpen()){
 				Destroy(gameObject);
 			}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// World portal: appears once the prior world's stage 8 entry (state[7]) is cleared, or for world 8
-/// once the star condition is met.
+/// World portal: appears once the prior world's boss stage (StageState.CLEAR) is cleared, or for
+/// world 8 once the star condition is met.
 /// </summary>
 public class SceneWarpWorld : MonoBehaviour {
 	
@@ -56,10 +56,10 @@ public class SceneWarpWorld : MonoBehaviour {
 	
 	void StageBreak(){
 		
-		// Inside world 1 the portal needs state[7] of world 1 itself cleared; other worlds than 0
+		// Inside world 1 the portal needs the boss stage of world 1 itself cleared; other worlds than 0
 		// and 1 never remove it.
 		if(SaveData.NowStage.world == 1){
-			if(SaveData.playdata[SaveData.SelectPlayData].world[SaveData.NowStage.world].state[7].clearcount <= 0){
+			if(SaveData.playdata[SaveData.SelectPlayData].world[SaveData.NowStage.world].state[(int)StageState.CLEAR].clearcount <= 0){
 				Destroy(gameObject);
 			}
 		}
@@ -70,7 +70,7 @@ public class SceneWarpWorld : MonoBehaviour {
 					Destroy(gameObject);
 				}
 			}
-			else if(WoredNumber > 1 && SaveData.playdata[SaveData.SelectPlayData].world[WoredNumber-1].state[7].clearcount <= 0){
+			else if(WoredNumber > 1 && SaveData.playdata[SaveData.SelectPlayData].world[WoredNumber-1].state[(int)StageState.CLEAR].clearcount <= 0){
 				Destroy(gameObject);
 			}
 		}

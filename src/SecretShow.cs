@@ -10,8 +10,8 @@ public class SecretShow
 	{
 		SecretRoad = false;
 		SecretNumber =0;
-		// 244 equals GDTID.focus1, so the first hint line is selected at start.
-		SecretSelect = 244;
+		// The first hint line is selected at start.
+		SecretSelect = TitleMain.GDTID.focus1;
 	}
 	
 	public static void Init()
@@ -56,7 +56,7 @@ public class SecretShow
 			SecretSelect = senddata.ID;
 			// The focus frame is placed on a 2 by 4 grid: column = offset / 4, row = offset % 4.
 			// For focus6 (249), offset 5 gives column 1 and row 1, so the move is (486, 89).
-			GDTManager.Ins.Directmove(TitleMain.GDTID.Focus,486 * ((SecretSelect -244)/4), 89 * ((SecretSelect -244)%4));
+			GDTManager.Ins.Directmove(TitleMain.GDTID.Focus,486 * ((SecretSelect - TitleMain.GDTID.focus1)/4), 89 * ((SecretSelect - TitleMain.GDTID.focus1)%4));
 		}
 		
 		ClickState.SelectOne (senddata.ID,senddata.now);
