@@ -51,7 +51,7 @@ public static class SaveData {
 		for (int i = 0; i < playdata.Length; i++) {																//セーブデータのロードをここで行う
 			playdata[i] = new SaveData.PlayData(i);															//すべてのセーブデータの取得
 		}
-		HighScore = new SaveData.PlayData(3);																	//すべてクリアのデータ
+		HighScore = new SaveData.PlayData(HighScoreNumber);																	//すべてクリアのデータ
 		// Bounds match EnZero[8,7]: 0-based world and stage, without the world-map row or column.
 		// Keys look like "s2_4".
 		for (int w = 0; w < 8; w++) {																			//ステージを０でクリアしたフラグの取得
@@ -216,7 +216,7 @@ public static class SaveData {
 	/// </summary>
 	public static string PlayTimeShow {																					//プレイした時間を表示
 		get{
-			if(PlayingTime<=359999f){
+			if(PlayingTime<=SaveDataFileName.PlayTimeMax){
 				return string.Format("{0:D2}:{1:D2}:{2:D2}" , (int)PlayingTime/3600 , (int)(PlayingTime/60 )%60 , (int)PlayingTime%60);
 			}
 			return string.Format("{0:D2}:{1:D2}:{2:D2}" ,	99, 		59, 		  59);											//単位を過ぎた場合は切り捨て
@@ -388,9 +388,9 @@ public static class SaveData {
 	
 	//--セーブデータの削除
 	public static void Delete_TextData(int _selectplaydata){															//会話のセーブデータを削除（選択したデータの）
-		foreach (string text in TextData.Scene) {																		//アルファベット部分
+		foreach (string scene in TextData.Scene) {																		//アルファベット部分
 			foreach (string num in TextData.Number) {																	//数字部分
-				PlayerPrefs.DeleteKey (SaveDataFileName.PlayerData_Communication(_selectplaydata) + text + num);
+				PlayerPrefs.DeleteKey (SaveDataFileName.PlayerData_Communication(_selectplaydata) + scene + num);
 			}
 		}
 		PlayerPrefs.DeleteKey (SaveDataFileName.PlayerData_Communication(_selectplaydata) + SaveDataFileName.Trial_Version);	//2_6の体験版のデータ
@@ -408,9 +408,9 @@ public static class SaveData {
 	}
 	//--セーブデータのコピー
 	public static void Copy_TextData(int _Copy, int _Paste){															//データをコピーペースト
-		foreach (string text in TextData.Scene) {																		//アルファベット部分
+		foreach (string scene in TextData.Scene) {																		//アルファベット部分
 			foreach (string num in TextData.Number) {																	//数字部分
-				PlayerPrefs.SetInt (SaveDataFileName.PlayerData_Communication(_Paste)  + text + num,	PlayerPrefs.GetInt (SaveDataFileName.PlayerData_Communication(_Copy) + text + num, 0));
+				PlayerPrefs.SetInt (SaveDataFileName.PlayerData_Communication(_Paste)  + scene + num,	PlayerPrefs.GetInt (SaveDataFileName.PlayerData_Communication(_Copy) + scene + num, 0));
 			}
 		}
 		PlayerPrefs.SetInt (SaveDataFileName.PlayerData_Communication(_Paste) + SaveDataFileName.Trial_Version,	PlayerPrefs.GetInt (SaveDataFileName.PlayerData_Communication(_Copy) + SaveDataFileName.Trial_Version));	//2_6の体験版のデータ
@@ -602,7 +602,7 @@ public static class SaveData {
 		}
 		public bool BossStage{																						//ボスステージならtrueを返す
 			get{
-				return stage == 7;
+				return stage == (int)StageState.CLEAR;
 			}
 		}
 	}

@@ -36,7 +36,7 @@ public static class SecretPass
     /// Indexed [page, slot, cell value]; TextWrite reads it with the cell's current value (0 or 1)
     /// as the last index, so only Get and Hint entries are ever read.
     /// </summary>
-    public static string[,,] Text = new string[5, 8, 2];
+    public static string[,,] Text = new string[SecretData_Page, SecretData_Num, 2];
 
     private static bool SecretText_ReadOne;
 
@@ -145,16 +145,16 @@ public static class SecretPass
     /// </summary>
     public static string TextWrite(int _SecretNumber, int _SecretSelect, int _ID)
     {
-        int Start = _SecretSelect - _ID;
+        int slot = _SecretSelect - _ID;
 
-        if (Start >= 0 && Start < SecretData_Num)
+        if (slot >= 0 && slot < SecretData_Num)
         {
-            if (SecretData[_SecretNumber, Start] == SecretData_NULL)
+            if (SecretData[_SecretNumber, slot] == SecretData_NULL)
             {
                 return "「まだナイショです。」";
             }
 
-            return Text[_SecretNumber, Start, SecretData[_SecretNumber, Start]];
+            return Text[_SecretNumber, slot, SecretData[_SecretNumber, slot]];
         }
 
         // 配列の範囲外なので反応しない。
@@ -212,14 +212,14 @@ public static class SecretPass
         if (!SecretText_ReadOne)
         {
             SecretText_ReadOne = true;
-            string[] T = (Resources.Load("secret/SecretText") as TextAsset).text.Split('\n');
+            string[] lines = (Resources.Load("secret/SecretText") as TextAsset).text.Split('\n');
             int n = 0;
             for (int Page = 0; Page < SecretData_Page; Page++)
             {
                 for (int Num = 0; Num < SecretData_Num; Num++)
                 {
-                    Text[Page, Num, SecretData_Get] = T[n++];
-                    Text[Page, Num, SecretData_Hint] = T[n++];
+                    Text[Page, Num, SecretData_Get] = lines[n++];
+                    Text[Page, Num, SecretData_Hint] = lines[n++];
                 }
             }
         }
@@ -259,9 +259,8 @@ public static class SecretPass
     {
         for (int a = 0; a < (int)StageName.MAX; a++)
         {
-            // World index is 1-based in HighScore, so a is shifted by one; state 7 holds the boss
-            // stage.
-            if (SaveData.HighScore.world[a + 1].state[7].clearcount > 0)  // 1以上 コンプリートのみ。 
+            // World index is 1-based in HighScore, so a is shifted by one.
+            if (SaveData.HighScore.world[a + 1].state[(int)StageState.CLEAR].clearcount > 0)  // 1以上 コンプリートのみ。 
             {
                 Hint(a);
             }
@@ -408,9 +407,9 @@ public static class SecretPass
     {
         if (SecretData_ENDShow.Data == SecretData_Get) { return; }
 
-        if (PlayerPrefs.GetInt("t", 0) == 1
-            && PlayerPrefs.GetInt("u", 0) == 1
-            && PlayerPrefs.GetInt("v", 0) == 1
+        if (PlayerPrefs.GetInt(SaveDataFileName.ENDShow1, 0) == SaveDataFileName.ENDShow
+            && PlayerPrefs.GetInt(SaveDataFileName.ENDShow2, 0) == SaveDataFileName.ENDShow
+            && PlayerPrefs.GetInt(SaveDataFileName.ENDShow3, 0) == SaveDataFileName.ENDShow
             )
         {
             SecretData_ENDShow.Save = SecretData_Get;
@@ -477,14 +476,14 @@ public static class SecretPass
 
     public static void One_Wored_Chack(int worldnum)
     {
-        for (int Number = 0; Number < chackArray.Length; Number++)
+        for (int chackNumber = 0; chackNumber < chackArray.Length; chackNumber++)
         {
             // Already unlocked cells are not re-checked, so an unlock is never revoked.
-            if (SecretArray[Number][worldnum].Data != SecretData_Get)
+            if (SecretArray[chackNumber][worldnum].Data != SecretData_Get)
             {
-                if (Chack(worldnum, Number))
+                if (Chack(worldnum, chackNumber))
                 {
-                    SecretArray[Number][worldnum].Save = SecretData_Get;
+                    SecretArray[chackNumber][worldnum].Save = SecretData_Get;
                 }
             }
         }

@@ -220,22 +220,22 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	class ActCallMax
 	{
-		public const int mira_shot = (int)(7);
-		public const int mira_stop = (int)(3);
-		public const int mira_empty = (int)(2);
-		public const int mira_comp = (int)(2);
-		public const int mira_getWeapoin = (int)(2);
-		public const int mira_clear = (int)(6);
-		public const int mira_miss = (int)(6);
+		public const int mira_shot = 7;
+		public const int mira_stop = 3;
+		public const int mira_empty = 2;
+		public const int mira_comp = 2;
+		public const int mira_getWeapoin = 2;
+		public const int mira_clear = 6;
+		public const int mira_miss = 6;
 
-		public const int yuruyuru_shot = (int)(10);
-		public const int yuruyuru_stop = (int)(6);
-		public const int yuruyuru_empty = (int)(6);
-		public const int yuruyuru_clear = (int)(3);
-		public const int yuruyuru_miss = (int)(4); 
+		public const int yuruyuru_shot = 10;
+		public const int yuruyuru_stop = 6;
+		public const int yuruyuru_empty = 6;
+		public const int yuruyuru_clear = 3;
+		public const int yuruyuru_miss = 4; 
 
-		public const int millefeuille_stage = (int)(5);
-		public const int orihime_stage = (int)(2);
+		public const int millefeuille_stage = 5;
+		public const int orihime_stage = 2;
 	}
 	/// <summary>
 	/// This flag is static but the lists are per instance. A later SoundManager created in another

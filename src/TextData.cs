@@ -134,27 +134,26 @@ public class TextData
 
         // '\r' and '\n' each end a line, so a CRLF file gives an empty entry after every line and
         // breaks the fixed layout below; scripts need single-character line ends.
-        var T = GetFileDataString().Split(new char[] { '\r', '\n' });
+        var lines = GetFileDataString().Split(new char[] { '\r', '\n' });
 
         int n = 0;
         // The first line is the number of events.
-        int RE = int.Parse(T[n++]);
+        int eventCount = int.Parse(lines[n++]);
 
         // Each event takes four lines: eight comma-separated integers, then three lines of text. A
-        // count of 2 uses lines 1 to 9.
-        while (RE-- > 0)
+        // count of 2 uses lines 1 to 8.
+        while (eventCount-- > 0)
         {
             int i = 0;
-            var number = T[n++].Split(delimiter, StringSplitOptions.None);
+            var number = lines[n++].Split(delimiter, StringSplitOptions.None);
             List<string> text = new List<string>();
-            text.Add(T[n++]);
-            text.Add(T[n++]);
-            text.Add(T[n++]);
+            text.Add(lines[n++]);
+            text.Add(lines[n++]);
+            text.Add(lines[n++]);
             // C# evaluates arguments left to right, so number[0] to number[7] fill Character,
             // Mien, Point, Layer, voice_Character, voice_Scene, voice_Number and action in that
             // order. Extra numbers are ignored; fewer throw.
-            EVENT DATA = new EVENT(text, int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]));
-            Event.Add(DATA);
+            Event.Add(new EVENT(text, int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++]), int.Parse(number[i++])));
         }
     }
 
@@ -250,7 +249,7 @@ public class TextData
     {
         switch (Event[EventDataCounter].Character)
         {
-            case 0://ゆるゆり
+            case 0://みらい
                 {
                     GDTImageData.Ins.RoadFile(GDTImageData.NameID.mira);
 
@@ -258,7 +257,7 @@ public class TextData
                     show_character[Event[EventDataCounter].Point] = 1100 + 1;
                 }
                 break;
-            case 1://みらい
+            case 1://ゆるゆり
                 {
                     GDTImageData.Ins.RoadFile(GDTImageData.NameID.yuruyuru);
 
@@ -320,7 +319,7 @@ public class TextData
 
                 }
                 break;
-            case 6: break;//突発
+            case SONOTA_NUMBER: break;//突発
             default: break;
         }
 
@@ -689,7 +688,7 @@ public class TextData
         if (SaveData.SaveData_Text_Chack())
         {
             SaveData.WorldMove(++SaveData.NowStage.world);
-            SceneManager.Change(16);
+            SceneManager.Change(Game_Main.STEP.Init_Warp);
         }
     }
 
@@ -726,7 +725,7 @@ public class TextData
         {
             case 1://ウェイト
                 {
-                    SceneManager.Change(20);
+                    SceneManager.Change(Game_Main.STEP.Ending_Init);
                     CallEventCounter++;
                 }
                 break;
@@ -738,7 +737,7 @@ public class TextData
                         case 1://みらいにゃん
                             {
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.miraEND);
-                                PlayerPrefs.SetInt("t", 1);
+                                PlayerPrefs.SetInt(SaveDataFileName.ENDShow1, SaveDataFileName.ENDShow);
                                 TextName = Scene[9] + Number[8];
                                 SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.ending_vocal);
                             }
@@ -746,7 +745,7 @@ public class TextData
                         case 2://さっちん
                             {
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.YURUYURUEND);
-                                PlayerPrefs.SetInt("u", 1);
+                                PlayerPrefs.SetInt(SaveDataFileName.ENDShow2, SaveDataFileName.ENDShow);
                                 TextName = Scene[9] + Number[10];
                                 SoundManager.Ins.StopBGM();
                             }
@@ -754,7 +753,7 @@ public class TextData
                         case 3://ミルフィユ
                             {
                                 GDTImageData.Ins.RoadFile(GDTImageData.NameID.MilleFeuilleEND);
-                                PlayerPrefs.SetInt("v", 1);
+                                PlayerPrefs.SetInt(SaveDataFileName.ENDShow3, SaveDataFileName.ENDShow);
                                 TextName = Scene[9] + Number[6];
                                 SoundManager.Ins.PlayBGM(SoundManager.BGM_ID.ending_vocal);
                             }
@@ -774,7 +773,7 @@ public class TextData
                     // EndingFadeCondition reads this copy, which lasts until step 4 clears both.
                     SeceltEndingNumber_BackGround = SeceltEndingNumber;
 
-                    SceneManager.Change(12);
+                    SceneManager.Change(Game_Main.STEP.Init_COMMUNICATION);
                     CallEventCounter++;
                 }
                 break;
@@ -787,7 +786,7 @@ public class TextData
                     CallEventCounter = 0;
                     SeceltEndingNumber_BackGround = 0;
                     SeceltEndingNumber = 0;
-                    SceneManager.ReadySceneMove(1);
+                    SceneManager.ReadySceneMove(Game_Main.LoadLevelID.BackToTitle);
 
                     SaveData.WriteSaveData();
 
@@ -795,7 +794,7 @@ public class TextData
                 }
                 break;
             case 100://開発用
-                SceneManager.Change(20);
+                SceneManager.Change(Game_Main.STEP.Ending_Init);
                 break;
             default:
                 Debug.Log("EndingBossEventSTEPChange ERROR");
@@ -904,7 +903,7 @@ public class TextData
                 return false;
             case EventTypeID.BossStart:
                 CommnicationEventType = EventTypeID.NULL;
-                SceneManager.Change(6);
+                SceneManager.Change(Game_Main.STEP.Init_START);
                 return true;
             case EventTypeID.BossClear:
                 CallEndBossEventSTEPChange();
@@ -921,8 +920,8 @@ public class TextData
             default:
                 // Any other type, including NULL, resets the story state and goes to scene 0.
                 CallEventCounter = 0;
-                CommnicationEventType = 0;
-                SceneManager.Change(0);
+                CommnicationEventType = EventTypeID.NULL;
+                SceneManager.Change(Game_Main.STEP.Init_NOMAL);
                 return true;
         }
     }
@@ -960,7 +959,7 @@ public class TextData
             CallEventCounter = 0;
             CommnicationEventType = TextData.EventTypeID.NULL;
             SaveData.WorldMove(++SaveData.NowStage.world);
-            SceneManager.Change(16);
+            SceneManager.Change(Game_Main.STEP.Init_Warp);
         }
     }
 
@@ -985,7 +984,7 @@ public class TextData
                         CallEventCounter++;
                         CommnicationEventType = EventTypeID.OP_BackGround;
                         SaveData.StartSetting();
-                        SceneManager.Change(12);
+                        SceneManager.Change(Game_Main.STEP.Init_COMMUNICATION);
                     }
                 }
                 break;
@@ -1010,7 +1009,7 @@ public class TextData
                     TextName = Scene[SaveData.NowStage.world] + Number[4];
                     CallEventCounter++;
                     CommnicationEventType = EventTypeID.OP;
-                    SceneManager.Change(12);
+                    SceneManager.Change(Game_Main.STEP.Init_COMMUNICATION);
                 }
                 break;
             case 4:
