@@ -286,9 +286,7 @@ public class Ball_Mouse_Move_Manager {
 	/// </param>
 	public void Max_Magnitude_Limit(Rigidbody rigidbody)
 	{
-		Vector3 v= rigidbody.velocity;
-		
-		if(v.magnitude > MAX_MAGNITUDE)
+		if(rigidbody.velocity.magnitude > MAX_MAGNITUDE)
 		{
 			// Scales down to exactly the maximum and keeps the direction.
 			rigidbody.velocity *=  MAX_MAGNITUDE/rigidbody.velocity.magnitude;

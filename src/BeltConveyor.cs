@@ -32,34 +32,34 @@ public class BeltConveyor : MonoBehaviour
 	{
 		Child = this.transform.GetComponentsInChildren<Transform>();
 		int i = 0;
-		foreach (Transform x in Child)
+		foreach (Transform obj in Child)
 		{
-			if (x.name == "backward")
+			if (obj.name == "backward")
 			{
 				childnumber.backward = i;
 			}
 			
-			if (x.name == "Buttom")
+			if (obj.name == "Buttom")
 			{
 				childnumber.Buttom = i;
 			}
 			
-			if (x.name == "forward")
+			if (obj.name == "forward")
 			{
 				childnumber.forward = i;
 			}
 			
-			if (x.name == "left")
+			if (obj.name == "left")
 			{
 				childnumber.left = i;
 			}
 			
-			if (x.name == "right")
+			if (obj.name == "right")
 			{
 				childnumber.right = i;
 			}
 			
-			if (x.name == "Up")
+			if (obj.name == "Up")
 			{
 				childnumber.Up = i;
 			}

@@ -74,10 +74,10 @@ public class Boss : MonoBehaviour
 		if(Rand){
 		// A random pick equal to the current route falls back to the next index, so the boss never
 		// waits on the same marker twice.
-		int num = Random.Range(0,RouteArray.Length );
-		if(num == NowRoute){
+		int randomRoute = Random.Range(0,RouteArray.Length );
+		if(randomRoute == NowRoute){
 		NowRoute ++;}else{
-			NowRoute =  num;}}
+			NowRoute =  randomRoute;}}
 		else{
 			NowRoute ++;
 			}}

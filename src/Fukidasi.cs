@@ -85,17 +85,17 @@ public class Fukidasi{
 	
 	private static Time_Do ShowTime = new Time_Do();
 	
-	public void init(ShowID id , int _DrawID_1 , int _DrawID_2)
+	public void init(ShowID id , int _mark , int _fukidasi)
 	{
 		ShowTime.Init(0,false);
 		
 		Array[(int)id] = new DrawID();
-		Array[(int)id].mark = _DrawID_1;
-		Array[(int)id].fukidasi = _DrawID_2;
+		Array[(int)id].mark = _mark;
+		Array[(int)id].fukidasi = _fukidasi;
 		
 		// Each init call overwrites the current bubble with the last one registered.
-		Now.mark = _DrawID_1;
-		Now.fukidasi = _DrawID_2;
+		Now.mark = _mark;
+		Now.fukidasi = _fukidasi;
 	}
 	
 	public void Run()

@@ -254,13 +254,12 @@ public class GDTManager : MonoBehaviour {
 			// Position is reset for each character because directadd accumulates.
 			SetTex[GetArray(_ID)].directmove = P;
 			
-			char waza = number[i];
-			string nub = waza.ToString();
-				if(nub != null)
+			string glyph = number[i].ToString();
+				if(glyph != null)
 				{
 					
 				// The lookup table is built once and shared by all instances.
-				if(f == null)
+				if(glyphTable == null)
 				{
 					Dictionary<string, int> tmp = new Dictionary<string, int>(12);
 					tmp.Add("1", 0);
@@ -275,13 +274,13 @@ public class GDTManager : MonoBehaviour {
 					tmp.Add("0", 9);
 					tmp.Add("/", 10);
 					tmp.Add(".", 11);
-					f = tmp;
+					glyphTable = tmp;
 				}
 
-				int res;
-				if(f.TryGetValue(nub, out res))
+				int glyphIndex;
+				if(glyphTable.TryGetValue(glyph, out glyphIndex))
 				{
-					switch(res)
+					switch(glyphIndex)
 					{
 					case 0:
 						NumberDrawSetting(_ID, number, i, DotON);
@@ -329,7 +328,7 @@ public class GDTManager : MonoBehaviour {
 		// Clears the offset so the part isn't left at the last glyph's position.
 		SetTex[GetArray(_ID)].directmove = Vector2.zero;
 	}
-	static Dictionary<string, int> f;
+	static Dictionary<string, int> glyphTable;
 	
 	void NumberDrawSetting(int _ID, string number, int  i, float DotON) {
 		directadd(_ID, GetSetpoint(_ID).width * i - DotON, 0);

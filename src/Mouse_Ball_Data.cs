@@ -72,11 +72,11 @@ public class Data_Queue<Type>
 /// Ball_Mouse_Data. ベクトルデータ
 /// </summary>
 public class Mouse_Ball_Data<Type>{
+	private int MAX;
+	
 	/// <summary>
 	/// Double buffer: strokes go into input while drawing and are moved to output on release.
 	/// </summary>
-	private int MAX;
-	
 	private Data_Queue<Type> output;
 	
 	private Data_Queue<Type> input;

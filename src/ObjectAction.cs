@@ -28,7 +28,7 @@ public class BreakObject : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(T.Count(false,false)){
-			GameObject break_Effect= (GameObject)Instantiate(Effect,transform.position,Quaternion.identity) as GameObject;
+			GameObject break_Effect= (GameObject)Instantiate(Effect,transform.position,Quaternion.identity);
 			// The effect's sound volume is set per spawn from the current SE setting.
 			break_Effect.audio.volume = SoundManager.Ins.volume.SE;
 			break_Effect.audio.Play();
@@ -198,7 +198,7 @@ public class FallParticle : MonoBehaviour {
 	}
 	
 	private void CloneMake(int FallEffectCount){
-		FallEffectClone[FallEffectCount] = (GameObject)Instantiate(FallEffect[FallEffectCount],Player.Ins.transform.position, Quaternion.identity) as GameObject;
+		FallEffectClone[FallEffectCount] = (GameObject)Instantiate(FallEffect[FallEffectCount],Player.Ins.transform.position, Quaternion.identity);
 		FallEffectClone[FallEffectCount].transform.parent = transform;
 		
 		// World maps emit more particles and prefill ten times minEmission so the effect shows at

@@ -286,11 +286,9 @@ public static class PlayerStatus
      */
     public static void Stop()
     {
-        Vector3 vec = Player.Ins.rigidbody.velocity;
-
         // The stop bubble and voice appear only when both x and z velocity are non-zero; recovery
         // starts either way.
-        if (vec.x != 0f)
+        if (Player.Ins.rigidbody.velocity.x != 0f)
         {
             if (Player.Ins.rigidbody.velocity.z != 0f)
             {

@@ -14,9 +14,8 @@ public class PushBall : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		Vector3 v = this.rigidbody.velocity;
 		// Only upward speed is removed, so the ball can still fall.
-		if (v.y > 0)
+		if (this.rigidbody.velocity.y > 0)
 		{
 			this.rigidbody.velocity -= Vector3.up * this.rigidbody.velocity.y;
 		}

@@ -105,8 +105,7 @@ public class RaycastHitShadow : MonoBehaviour
 		// sweeps down twice the scale, using layer mask -769.
 		if(Physics.SphereCast (Player.Ins.transform.position + Vector3.up * Player.Ins.transform.localScale.z / 2, Player.Ins.transform.localScale.z / 2, -Vector3.up, out hit, Player.Ins.transform.localScale.z * 2, -769))
 		{
-            Vector3 tmp = Player.Ins.transform.position;
-            if (tmp.y - hit.point.y <= Player.Ins.transform.localScale.y / 2 + 0.2f)
+            if (Player.Ins.transform.position.y - hit.point.y <= Player.Ins.transform.localScale.y / 2 + 0.2f)
 			{
                 // A normal component above 0.75 on x or z counts as too steep for ground; a
                 // downward-facing normal also fails.

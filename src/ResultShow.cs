@@ -128,11 +128,11 @@ public class ResultShow
 	{
 		get
 		{
-			for(int state = 7; state > 0 ;state--)
+			for(int world = 7; world > 0 ;world--)
 			{
-                if(SaveData.HighScore.world[state].state[(int)StageState.CLEAR].clearcount > 0)
+                if(SaveData.HighScore.world[world].state[(int)StageState.CLEAR].clearcount > 0)
                 {
-					return state;
+					return world;
 				}
 			}
 			

@@ -145,14 +145,14 @@ public class RollMove
         }
     }
 
-    private const float @add = 6.0f;   // どのくらいプレイヤーを移動させるか。
+    private const float add = 6.0f;   // どのくらいプレイヤーを移動させるか。
     private const float rate = 0.0f; // 減算処理の減算割合。
 
     public float DISTANCE
     {
         get
         {
-            return @add;
+            return add;
         }
     }
 }

@@ -30,34 +30,34 @@ public class StageGetStar : MonoBehaviour {
 		//子供の名前取得
 		Child= transform.GetComponentsInChildren<Transform>();
 		
-		int num = 0;
+		int childcount = 0;
 		foreach(Transform obj in Child){
 			if(obj.name == "N1")
 			{
-				childnumber.N1 = num;
+				childnumber.N1 = childcount;
 			}
 			
 			if(obj.name == "N2")
 			{
-				childnumber.N2 = num;
+				childnumber.N2 = childcount;
 			}
 			
 			if(obj.name == "N3")
 			{
-				childnumber.N3 = num;
+				childnumber.N3 = childcount;
 			}
 			
 			if(obj.name == "N4")
 			{
-				childnumber.N4 = num;
+				childnumber.N4 = childcount;
 			}
 			
 			if(obj.name == "kanban")
 			{
-				childnumber.kanban = num;
+				childnumber.kanban = childcount;
 			}
 			
-			num++;
+			childcount++;
 		}
 		
 		//1桁目

@@ -35,11 +35,11 @@ public class Switch_Object : MonoBehaviour {
 		// flage true means see-through; the visual is set before flage is inverted, so true turns
 		// it solid.
 		if(flage){
-			GameObject secret_Key_White_Effect = (GameObject)Instantiate(Effect,transform.position,Quaternion.identity) as GameObject;
+			Instantiate(Effect,transform.position,Quaternion.identity);
 			renderer.material.shader = Shader.Find("Diffuse");
 			renderer.material.color = Color.white;
 		}else{
-			GameObject secret_Key_White_Effect = (GameObject)Instantiate(Effect,transform.position,Quaternion.identity) as GameObject;
+			Instantiate(Effect,transform.position,Quaternion.identity);
 			renderer.material.shader = Shader.Find("Transparent/Diffuse");
 			renderer.material.color = Alpha;
 		}

@@ -4,62 +4,61 @@ using UnityEngine;
 
 public class UnityRectChange
 {
-    private float f1;
-    private float f3;
-    private float f4;
+    private float normalX;
+    private float normalWidth;
+    private float normalHeight;
 
     private Rect rect;
-    private float x;
-    private float y;
+    private float pixelWidth;
+    private float pixelHeight;
 
     public UnityRectChange() { }
 
-    public UnityRectChange(float _f1, float _f2, float _f3, float _f4, float width, float height)
+    public UnityRectChange(float _x, float _y, float _width, float _height, float textureWidth, float textureHeight)
     {
-        f1 = _f1 / width;
-        f3 = _f3 / width;
-        f4 = _f4 / height;
-        // x and y keep the pixel width and height for the width and height properties.
-        x = _f3;
-        y = _f4;
+        normalX = _x / textureWidth;
+        normalWidth = _width / textureWidth;
+        normalHeight = _height / textureHeight;
+        pixelWidth = _width;
+        pixelHeight = _height;
         // Converts a top-left-origin pixel rectangle to a normalized bottom-left-origin one. On
         // 1280x720, (100, 50, 200, 100) gives x 0.078, y (720-150)/720 = 0.79, width 0.156, height
         // 0.139.
-        rect = new Rect(f1, (height - (_f2 + _f4)) / height, f3, f4);
+        rect = new Rect(normalX, (textureHeight - (_y + _height)) / textureHeight, normalWidth, normalHeight);
     }
 
-    public UnityRectChange(Rect _f, float Size, float width, float height)
+    public UnityRectChange(Rect _rect, float Size, float textureWidth, float textureHeight)
     {
-        f1 = _f.xMin / width;
-        f3 = _f.width / width;
-        f4 = _f.height / height;
-        x = _f.width;
-        y = _f.height;
-        rect = new Rect(f1, (height - (_f.yMin + _f.height)) / height, f3, f4);
+        normalX = _rect.xMin / textureWidth;
+        normalWidth = _rect.width / textureWidth;
+        normalHeight = _rect.height / textureHeight;
+        pixelWidth = _rect.width;
+        pixelHeight = _rect.height;
+        rect = new Rect(normalX, (textureHeight - (_rect.yMin + _rect.height)) / textureHeight, normalWidth, normalHeight);
     }
 
     public Rect RECT { get { return rect; } }
 
-    public void Set(float _f1, float _f2, float _f3, float _f4, float width, float height)
+    public void Set(float _x, float _y, float _width, float _height, float textureWidth, float textureHeight)
     {
-        f1 = _f1 / width;
-        f3 = _f3 / width;
-        f4 = _f4 / height;
-        x = _f3;
-        y = _f4;
-        rect = new Rect(f1, (height - (_f2 + _f4)) / height, f3, f4);
+        normalX = _x / textureWidth;
+        normalWidth = _width / textureWidth;
+        normalHeight = _height / textureHeight;
+        pixelWidth = _width;
+        pixelHeight = _height;
+        rect = new Rect(normalX, (textureHeight - (_y + _height)) / textureHeight, normalWidth, normalHeight);
     }
 
-    public void Set(Rect _f, float width, float height)
+    public void Set(Rect _rect, float textureWidth, float textureHeight)
     {
-        f1 = _f.xMin / width;
-        f3 = _f.width / width;
-        f4 = _f.height / height;
-        x = _f.width;
-        y = _f.height;
+        normalX = _rect.xMin / textureWidth;
+        normalWidth = _rect.width / textureWidth;
+        normalHeight = _rect.height / textureHeight;
+        pixelWidth = _rect.width;
+        pixelHeight = _rect.height;
 
-        rect = new Rect(f1, (height - (_f.yMin + _f.height)) / height, f3, f4);
+        rect = new Rect(normalX, (textureHeight - (_rect.yMin + _rect.height)) / textureHeight, normalWidth, normalHeight);
     }
-    public float width { get { return x; } }
-    public float height { get { return y; } }
+    public float width { get { return pixelWidth; } }
+    public float height { get { return pixelHeight; } }
 }
