@@ -325,19 +325,19 @@ public class TextData
 
         // Hide every speaker and portrait object first so only the current speaker stays visible;
         // Show_Charactor brings the portraits back.
-        GDTManager.Ins.Showflag(1001, false);
-        GDTManager.Ins.Showflag(1002, false);
-        GDTManager.Ins.Showflag(1003, false);
-        GDTManager.Ins.Showflag(1004, false);
-        GDTManager.Ins.Showflag(1005, false);
-        GDTManager.Ins.Showflag(1006, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_Name_MIRA, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_Name_YURUYURU, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_Name_MilleFeuille, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_Name_MAZINN, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_Name_ORIHIME, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_Name_HATENA, false);
 
-        GDTManager.Ins.Showflag(1101, false);
-        GDTManager.Ins.Showflag(1102, false);
-        GDTManager.Ins.Showflag(1103, false);
-        GDTManager.Ins.Showflag(1104, false);
-        GDTManager.Ins.Showflag(1105, false);
-        GDTManager.Ins.Showflag(1106, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_MIRA, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_YURUYURU, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_MilleFeuille, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_MAZINN, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_ORIHIME, false);
+        GDTManager.Ins.Showflag(Game_Main.GDTID.Character_HATENA, false);
 
         if (!SONOTA)
         {
@@ -505,8 +505,8 @@ public class TextData
         {
             case CommnicationID.Nomal:
                 {
-                    GDTManager.Ins.Showflag(606, false);
-                    GDTManager.Ins.Showflag(605, false);
+                    GDTManager.Ins.Showflag(Game_Main.GDTID.TextBarP2, false);
+                    GDTManager.Ins.Showflag(Game_Main.GDTID.TextBarP1, false);
                     if (!SONOTA)
                     {
                         GDTManager.Ins.animation_NumberChange(show_character[Event[EventDataCounter].Point], Event[EventDataCounter].Mien);
@@ -518,8 +518,8 @@ public class TextData
                                     GDTManager.Ins.Directmove(speak_character, 200f, 700f);
                                     GDTManager.Ins.Directmove(show_character[Event[EventDataCounter].Point], 200f, 0);
 
-                                    GDTManager.Ins.Showflag(605, true);
-                                    GDTManager.Ins.Directmove(605, 0, 0);
+                                    GDTManager.Ins.Showflag(Game_Main.GDTID.TextBarP1, true);
+                                    GDTManager.Ins.Directmove(Game_Main.GDTID.TextBarP1, 0, 0);
                                 }
                                 break;
                             case 1:
@@ -529,8 +529,8 @@ public class TextData
                                     GDTManager.Ins.Directmove(speak_character, 470f, 750f);
                                     GDTManager.Ins.Directmove(show_character[Event[EventDataCounter].Point], 470f, 0);
 
-                                    GDTManager.Ins.Showflag(605, true);
-                                    GDTManager.Ins.Directmove(605, 270, 0);
+                                    GDTManager.Ins.Showflag(Game_Main.GDTID.TextBarP1, true);
+                                    GDTManager.Ins.Directmove(Game_Main.GDTID.TextBarP1, 270, 0);
                                 }
                                 break;
                             case 2:
@@ -538,8 +538,8 @@ public class TextData
                                     GDTManager.Ins.Directmove(speak_character, 840f, 750f);
                                     GDTManager.Ins.Directmove(show_character[Event[EventDataCounter].Point], 840f, 0);
 
-                                    GDTManager.Ins.Showflag(606, true);
-                                    GDTManager.Ins.Directmove(606, 0, 0);
+                                    GDTManager.Ins.Showflag(Game_Main.GDTID.TextBarP2, true);
+                                    GDTManager.Ins.Directmove(Game_Main.GDTID.TextBarP2, 0, 0);
                                 }
                                 break;
                             case 3:
@@ -547,8 +547,8 @@ public class TextData
                                     GDTManager.Ins.Directmove(speak_character, 1110f, 700f);
                                     GDTManager.Ins.Directmove(show_character[Event[EventDataCounter].Point], 1110f, 0);
 
-                                    GDTManager.Ins.Showflag(606, true);
-                                    GDTManager.Ins.Directmove(606, 0, 0);
+                                    GDTManager.Ins.Showflag(Game_Main.GDTID.TextBarP2, true);
+                                    GDTManager.Ins.Directmove(Game_Main.GDTID.TextBarP2, 0, 0);
                                 }
                                 break;
                         }
@@ -562,7 +562,7 @@ public class TextData
                     {
                         GDTManager.Ins.Directmove(speak_character, 250, 50f);
                     }
-                    GDTManager.Ins.Directmove(605, 0, 0);
+                    GDTManager.Ins.Directmove(Game_Main.GDTID.TextBarP1, 0, 0);
                 }
                 break;
             case CommnicationID.BackGround:
@@ -572,7 +572,7 @@ public class TextData
                         GDTManager.Ins.Directmove(speak_character, 250, 500f);
                     }
 
-                    GDTManager.Ins.Directmove(605, 0, 0);
+                    GDTManager.Ins.Directmove(Game_Main.GDTID.TextBarP1, 0, 0);
                 }
                 break;
         }
@@ -837,7 +837,7 @@ public class TextData
                         {
                             FadeFront.Ins.EndingFadeIn();
 
-                            GDTManager.Ins.Showflag(1403, true);
+                            GDTManager.Ins.Showflag(Game_Main.GDTID.EndingMira_BackGround, true);
                         }
                     }
                     break;
@@ -852,7 +852,7 @@ public class TextData
                         {
                             FadeFront.Ins.EndingFadeIn();
 
-                            GDTManager.Ins.Showflag(1404, true);
+                            GDTManager.Ins.Showflag(Game_Main.GDTID.EndingYuYu_BackGround, true);
                         }
                     }
                     break;
@@ -862,7 +862,7 @@ public class TextData
                         {
                             FadeFront.Ins.EndingFadeIn();
 
-                            GDTManager.Ins.Showflag(1405, true);
+                            GDTManager.Ins.Showflag(Game_Main.GDTID.EndingMilleFeuille_BackGround, true);
                         }
                     }
                     break;
@@ -980,7 +980,7 @@ public class TextData
                     TextName = Scene[SaveData.NowStage.world] + Number[3];
                     if (SaveData.SaveData_Text_Chack())
                     {
-                        GDTManager.Ins.Showflag(1406, true);
+                        GDTManager.Ins.Showflag(Game_Main.GDTID.OPing_BackGround, true);
                         CallEventCounter++;
                         CommnicationEventType = EventTypeID.OP_BackGround;
                         SaveData.StartSetting();
@@ -999,7 +999,7 @@ public class TextData
                     if (FadeFront.Ins.Close)
                     {
                         FadeFront.Ins.In();
-                        GDTManager.Ins.Showflag(1406, false);
+                        GDTManager.Ins.Showflag(Game_Main.GDTID.OPing_BackGround, false);
                         CallEventCounter++;
                     }
                 }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules with branches in the game's newly written classes and the filled in-class gaps,
+/// The rules with branches in the game's own classes and members that the jobs rest on,
 /// called in-process.
 /// </summary>
 public class ClassRulesTests
