@@ -197,25 +197,25 @@ public class FallParticle : MonoBehaviour {
 		EffectChange();
 	}
 	
-	private void CloneMake(int FallEffectCount){
-		FallEffectClone[FallEffectCount] = (GameObject)Instantiate(FallEffect[FallEffectCount],Player.Ins.transform.position, Quaternion.identity);
-		FallEffectClone[FallEffectCount].transform.parent = transform;
+	private void CloneMake(int _EffectNumber){
+		FallEffectClone[_EffectNumber] = (GameObject)Instantiate(FallEffect[_EffectNumber],Player.Ins.transform.position, Quaternion.identity);
+		FallEffectClone[_EffectNumber].transform.parent = transform;
 		
 		// World maps emit more particles and prefill ten times minEmission so the effect shows at
 		// once; stages emit one batch and cap size at 10.
 		if(SaveData.NowStage.ThisIsWorld){
 			if(SaveData.NowStage.world == 1){
-				FallEffectClone[FallEffectCount].particleEmitter.maxEmission *= 2;
-				FallEffectClone[FallEffectCount].particleEmitter.minEmission *= 2;
+				FallEffectClone[_EffectNumber].particleEmitter.maxEmission *= 2;
+				FallEffectClone[_EffectNumber].particleEmitter.minEmission *= 2;
 			}else{
-				FallEffectClone[FallEffectCount].particleEmitter.maxEmission *= 5;
-				FallEffectClone[FallEffectCount].particleEmitter.minEmission *= 5;
+				FallEffectClone[_EffectNumber].particleEmitter.maxEmission *= 5;
+				FallEffectClone[_EffectNumber].particleEmitter.minEmission *= 5;
 			}
-			FallEffectClone[FallEffectCount].particleEmitter.Emit((int)FallEffectClone[FallEffectCount].particleEmitter.minEmission *10);
+			FallEffectClone[_EffectNumber].particleEmitter.Emit((int)FallEffectClone[_EffectNumber].particleEmitter.minEmission *10);
 		}
 		else{
-			FallEffectClone[FallEffectCount].particleEmitter.Emit((int)FallEffectClone[FallEffectCount].particleEmitter.minEmission);
-			FallEffectClone[FallEffectCount].particleEmitter.maxSize = 10;
+			FallEffectClone[_EffectNumber].particleEmitter.Emit((int)FallEffectClone[_EffectNumber].particleEmitter.minEmission);
+			FallEffectClone[_EffectNumber].particleEmitter.maxSize = 10;
 		}
 	}
 	
